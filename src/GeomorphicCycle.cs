@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class GeomorphicCycle : MonoBehaviour {
+
+	public Cycle[] cycle1;
+	public Cycle[] cycle2;
+	
+	public float currentLength;
+	private int cycle1Index;
+	private int cycle2Index;
+	private Transform gameObj;
+	
+	void TriggerEnter(){
+
+		// Segments in cycle1 are laid out once in order, each placed at the running total length.
+		if(cycle1Index < cycle1.Length){
+			currentLength += cycle1[cycle1Index].length;
+			gameObj = Instantiate(cycle1[cycle1Index].obj) as Transform;
+			gameObj.parent = transform;
+			gameObj.localPosition = new Vector3(0,0,currentLength);
+			gameObj.localScale = Vector3.one;
+
+			cycle1Index ++;
+		}else{
+			// With no repeating segments left the scroll stops by setting the camera speed to
+			// zero.
+			if(cycle2.Length == 0){
+				UIManager.UIManagerScript.controlScript.moveSpeed = 0;
+			}else{
+				cycle2Index = Random.Range(0,cycle2.Length); 
+				// Random repeating segments overlap the previous one by one unit.
+				currentLength += cycle2[cycle2Index].length-1;
+				gameObj = Instantiate(cycle2[cycle2Index].obj) as Transform;
+				gameObj.parent = transform;
+				gameObj.localPosition = new Vector3(0,0,currentLength);
+				gameObj.localScale = Vector3.one;
+			}
+		}
+	}
+	
+}

@@ -1,0 +1,47 @@
+using UnityEngine;
+
+public class Skill02 : MonoBehaviour {
+	public AudioClip audio2;
+	void OnEnable(){
+		
+		// OnSkill and OffSkill are timed from each enable, so the skill flag is raised 2 seconds
+		// in and cleared 1 second later.
+		Invoke ("OnSkill",2f);
+		Invoke ("OffSkill",3f);
+		
+		if(UIManager.playMusic){
+			audio.Play ();
+			NGUITools.PlaySound(audio2,1f,1f);
+		}
+	}
+	
+	void startBoom(){
+		if(audio2){
+			audio.clip = audio2;
+			audio.Play ();
+			Debug.Log ("skill sounds");
+		}
+	}
+	float aa;
+	void Update(){
+		aa += Time.deltaTime;
+		print (aa);
+	}
+	/// <summary>
+	/// Clearing the flag here keeps it from staying raised when the object is disabled before
+	/// OffSkill runs.
+	/// </summary>
+	void OnDisable(){
+		PCManager.pcSkill = false;
+		aa = 0;
+	}
+	void OnSkill(){
+		
+		PCManager.pcSkill = true;
+	}
+	
+	void OffSkill(){
+	
+		PCManager.pcSkill = false;
+	}
+}
