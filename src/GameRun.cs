@@ -92,6 +92,7 @@ public class GameRun : MonoBehaviour
 			
             Debug.Log(PCManager.PCManagerScript.pcState + "  ********   UIGuiType  : "  + UIManager.UIManagerScript.currentGuiType);
             UIManager.UIManagerScript.currentGuiType = GuideType.start;
+            UIManager.UIManagerScript.UpdateMenu(UIManager.UISTATE.Guide);
 		}
 		StartTime=0;
 		
@@ -337,7 +338,31 @@ public class GameRun : MonoBehaviour
 	private float ClampY;
 	#region 手指离开屏幕进行的操作
 	void showButtonUp(){
+		touchState = "up";
+        foreach (BoxCollider bc in someCollider)
+        {
+            bc.enabled = true;
+        }
+		for (int i=0;i<alpha.Length;i++)
+        {
+			alpha[i].Play(true);
+		}
+		for(int i=0;i<stopPosition.Length;i++){
+			stopPosition[i].Play(false);
+		}
+		SetStopAlpha();
+		Time.timeScale = 0.1f;
+        // The first lift after the fingerUp step opens the guide's fingerUpAnimation text, with the
+        // finger hint placed at the plane.
+        if (UIManager.isGuideFinished == 0 && UIManager.UIManagerScript.currentGuiType == GuideType.fingerUpAnimation && isFingerUpGuide)
+        {
+            isFingerUpGuide = false;
+            UIManager.UIManagerScript.UpdateMenu(UIManager.UISTATE.Guide);
+            UIManager.UIManagerScript.uiState = UIManager.UISTATE.GameRun;
+            fingerUpPos();
+        }
 	}
+	bool isFingerUpGuide = true;
 	#endregion
 	void SetStopAlpha(){
         if (PCManager.PCManagerScript.GetType1() == 0)

@@ -41,7 +41,7 @@ public class GameWin :IgnoreTimeScale {
         // game paused.
         Time.timeScale = UIManager.UIManagerScript.scaleTime;
         if (UIManager.curLevelID >= 7)
-            UIManager.FacilityValue++;
+            UIManager.gameFacilityValue++;
         scoreLabel.text = UIManager.score.ToString();
         goldLabel.text = "c" + UIManager.golds;
         curButton = "init";

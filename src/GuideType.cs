@@ -1,0 +1,9 @@
+public enum GuideType {
+	start,
+	fingerMoveAnimation,
+	fingerUp,
+	fingerUpAnimation,
+	getProp,
+	nextText,
+	useBombSkill
+}
