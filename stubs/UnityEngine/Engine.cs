@@ -14,7 +14,6 @@ namespace UnityEngine {
 	public sealed class Coroutine : YieldInstruction {
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal string methodName;
 		internal bool done;
 		internal int frame;        // resumes no earlier than this frame
 		internal float until;      // WaitForSeconds: game time
@@ -24,7 +23,6 @@ namespace UnityEngine {
 		internal bool done;
 		internal int frame;   // the frame it was asked for; the level loads at the end of a later frame
 		public bool isDone { get { return done; } }
-		public float progress { get { return done ? 1f : 0f; } }
 	}
 
 	internal static class Engine {
@@ -43,7 +41,6 @@ namespace UnityEngine {
 		internal static bool holding;   // a scene builder runs: no Awake/OnEnable yet
 		internal static int frameCount;
 		const float Eps = 1e-4f;   // summed frame times land on the due time despite float rounding
-		internal static string loadedLevelName = "";
 
 		internal static void Register(Component c) {
 			if (c is MonoBehaviour) behaviours.Add((MonoBehaviour)c);
@@ -110,7 +107,7 @@ namespace UnityEngine {
 			MethodInfo m = FindMethod(b.GetType(), name, null);
 			if (m == null || m.GetParameters().Length != 0) return;
 			IEnumerator e = Invoke(b, m, null) as IEnumerator;
-			if (e != null) StartCoroutine(b, e, null);
+			if (e != null) StartCoroutine(b, e);
 		}
 		internal static bool Deliver(GameObject go, string name, object value) {
 			if (go.destroyed || !go.activeInHierarchy) return false;
@@ -122,19 +119,19 @@ namespace UnityEngine {
 				if (m == null) continue;
 				got = true;
 				IEnumerator e = Invoke(b, m, value) as IEnumerator;
-				if (e != null) StartCoroutine(b, e, null);
+				if (e != null) StartCoroutine(b, e);
 			}
 			return got;
 		}
 
 		// --- coroutines ----------------------------------------------------------------------------------
-		internal static Coroutine StartCoroutine(MonoBehaviour b, IEnumerator routine, string methodName) {
+		internal static Coroutine StartCoroutine(MonoBehaviour b, IEnumerator routine) {
 			if (routine == null) return null;
 			if (!b.gameObject.activeInHierarchy) {
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + b.name + "' is inactive!");
 				return null;
 			}
-			Coroutine c = new Coroutine { owner = b, routine = routine, methodName = methodName };
+			Coroutine c = new Coroutine { owner = b, routine = routine };
 			coroutines.Add(c);
 			Step(c);
 			return c;
@@ -237,7 +234,6 @@ namespace UnityEngine {
 				if (!go.destroyed && go.transform.parentT == null && !go.asset && !go.keep) DestroyNow(go);
 			holding = true;
 			try { build(); } catch (Exception e) { LogException(e); } finally { holding = false; }
-			loadedLevelName = name;
 			foreach (GameObject go in objects.ToArray())
 				if (!go.destroyed && go.transform.parentT == null && !go.asset) Sync(go);
 		}
@@ -249,7 +245,6 @@ namespace UnityEngine {
 			Physics.touching.Clear();
 			holding = false;
 			frameCount = 0;
-			loadedLevelName = "";
 			Time.realtime = Time.gameTime = Time.delta = 0f;
 			Time.timeScale = 1f;
 			Input.Clear();

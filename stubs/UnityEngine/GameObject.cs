@@ -35,7 +35,6 @@ namespace UnityEngine {
 		public void SetActive(bool value) { activeSelfField = value; Engine.Sync(this); }
 		[Obsolete("use SetActive, which now acts on the children")] public void SetActiveRecursively(bool state) { SetAll(transform, state); Engine.Sync(this); }
 		static void SetAll(Transform t, bool state) { t.gameObject.activeSelfField = state; foreach (Transform c in t.children) SetAll(c, state); }
-		public bool CompareTag(string t) { return tag == t; }
 
 		internal Component AddQuiet(Type type) {
 			Component c = (Component)Activator.CreateInstance(type, true);
@@ -52,17 +51,6 @@ namespace UnityEngine {
 			return null;
 		}
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
-		public Component GetComponent(string type) {
-			foreach (Component c in components) if (c.GetType().Name == type) return c;
-			return null;
-		}
-		public T GetComponentInChildren<T>() where T : Component {
-			if (!activeInHierarchy) return null;
-			T c = GetComponent<T>();
-			if (c != null) return c;
-			foreach (Transform t in transform.children) { c = t.gameObject.GetComponentInChildren<T>(); if (c != null) return c; }
-			return null;
-		}
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component {
 			var list = new List<T>();
 			Collect(transform, list, includeInactive);
@@ -79,24 +67,13 @@ namespace UnityEngine {
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
 			if (!Engine.Deliver(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
-			if (!Broadcast(transform, methodName, value) && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-		static bool Broadcast(Transform t, string methodName, object value) {
-			bool got = Engine.Deliver(t.gameObject, methodName, value);
-			foreach (Transform c in t.children.ToArray()) got |= Broadcast(c, methodName, value);
-			return got;
 		}
 		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
 			bool got = false;
@@ -122,10 +99,6 @@ namespace UnityEngine {
 				if (!go.destroyed && go.tag == tag && go.activeInHierarchy && go.inScene) return go;
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) {
-			return Engine.objects.FindAll(go => !go.destroyed && go.tag == tag && go.activeInHierarchy && go.inScene).ToArray();
-		}
 	}
 
 	public class Component : Object {
@@ -133,23 +106,17 @@ namespace UnityEngine {
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go.transform; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
-		public bool CompareTag(string t) { return go.tag == t; }
 		public AudioSource audio { get { return go.audio; } }
 		public Renderer renderer { get { return go.renderer; } }
 		public Rigidbody rigidbody { get { return go.rigidbody; } }
 		public Collider collider { get { return go.collider; } }
-		public Camera camera { get { return go.camera; } }
 		public ParticleEmitter particleEmitter { get { return go.particleEmitter; } }
-		public Animation animation { get { return go.animation; } }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
-		public Component GetComponent(string type) { return go.GetComponent(type); }
-		public T GetComponentInChildren<T>() where T : Component { return go.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component { return go.GetComponentsInChildren<T>(includeInactive); }
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
 		public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.SendMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.BroadcastMessage(methodName, value, options); }
 		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.SendMessageUpwards(methodName, value, options); }
 
 		// copy hook for Instantiate: state the serialized fields do not hold
@@ -177,14 +144,6 @@ namespace UnityEngine {
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(c => c.owner == (object)this && c.name == methodName); }
 		public bool IsInvoking(string methodName) { return Engine.invokes.Exists(c => c.owner == (object)this && c.name == methodName); }
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value) {
-			MethodInfo m = Engine.FindMethod(GetType(), methodName, value);
-			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			return Engine.StartCoroutine(this, (IEnumerator)Engine.Invoke(this, m, value), methodName);
-		}
-		public void StopCoroutine(string methodName) { Engine.coroutines.ForEach(c => { if (c.owner == (object)this && c.methodName == methodName) c.done = true; }); }
-		public void StopAllCoroutines() { Engine.coroutines.ForEach(c => { if (c.owner == (object)this) c.done = true; }); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 	}
 }

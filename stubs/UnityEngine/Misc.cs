@@ -12,17 +12,12 @@ namespace UnityEngine {
 		public static float time { get { return gameTime; } }
 		public static float deltaTime { get { return delta; } }
 		public static float realtimeSinceStartup { get { return realtime; } }
-		public static int frameCount { get { return Engine.frameCount; } }
 	}
 
 	public enum KeyCode { None, Space, Escape, Alpha1, Alpha2, Alpha3, A, B, C, X, Z }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public struct Touch {
-		public int fingerId { get; internal set; }
 		public Vector2 position { get; internal set; }
-		public Vector2 deltaPosition { get; internal set; }
-		public float deltaTime { get; internal set; }
-		public int tapCount { get; internal set; }
 		public TouchPhase phase { get; internal set; }
 	}
 
@@ -43,8 +38,7 @@ namespace UnityEngine {
 			touching = down || wasDown;
 			TouchPhase phase = !down ? TouchPhase.Ended : !wasDown ? TouchPhase.Began
 				: fingerPos != lastPos ? TouchPhase.Moved : TouchPhase.Stationary;
-			touch = new Touch { fingerId = 0, position = fingerPos, deltaPosition = wasDown ? fingerPos - lastPos : Vector2.zero,
-				deltaTime = Time.deltaTime, tapCount = 1, phase = phase };
+			touch = new Touch { position = fingerPos, phase = phase };
 			wasDown = down;
 			lastPos = fingerPos;
 			touchedSinceFrame = false;
@@ -74,7 +68,6 @@ namespace UnityEngine {
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static bool isPlaying { get { return true; } }
 		public static string streamingAssetsPath { get { return Host.StreamingAssetsPath; } }
-		public static string loadedLevelName { get { return Engine.loadedLevelName; } }
 		// as in Unity, the level is loaded at the end of the frame
 		public static void LoadLevel(string name) { Engine.loads.Add(new KeyValuePair<string, AsyncOperation>(name, new AsyncOperation { frame = Engine.frameCount - 1 })); }
 		public static AsyncOperation LoadLevelAsync(string name) {
@@ -180,7 +173,7 @@ namespace UnityEngine {
 	public class Material : Object {
 		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 		public Texture mainTexture;
-		public Vector2 mainTextureOffset, mainTextureScale = Vector2.one;
+		public Vector2 mainTextureOffset, mainTextureScale = new Vector2(1, 1);
 		public Color color = Color.white;
 		public Material() { }
 		public Material(Material source) {
@@ -203,7 +196,7 @@ namespace UnityEngine {
 		public int[] triangles = new int[0];
 	}
 	public sealed class MeshFilter : Component {
-		public Mesh mesh, sharedMesh;
+		public Mesh mesh;
 	}
 
 	public class Renderer : Component {
@@ -233,8 +226,6 @@ namespace UnityEngine {
 			try { data = File.ReadAllBytes(path); } catch (Exception) { error = "Couldn't open file " + path; }
 		}
 		public string error { get; private set; }
-		public bool isDone { get { return true; } }
-		public byte[] bytes { get { return data; } }
 		public Texture2D texture {
 			get {
 				if (data == null || data.Length < 24) return new Texture2D(8, 8);

@@ -4,10 +4,9 @@ using System.Collections.Generic;
 
 namespace UnityEngine {
 	public sealed class Camera : Behaviour {
-		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, orthographicSize = 5f, depth;
+		public float fieldOfView = 60f, orthographicSize = 5f;
 		public bool orthographic;
 		public Rect rect = new Rect(0, 0, 1, 1);   // normalized viewport
-		public int cullingMask = -1;
 
 		public static Camera main {
 			get {
@@ -44,11 +43,9 @@ namespace UnityEngine {
 		public static implicit operator LayerMask(int m) { return new LayerMask { mask = m }; }
 		static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Enemy" };
 		public static int NameToLayer(string layerName) { return System.Array.IndexOf(names, layerName); }
-		public static string LayerToName(int layer) { return layer >= 0 && layer < names.Length ? names[layer] : ""; }
 	}
 
 	public struct RaycastHit {
-		public Vector3 point { get; internal set; }
 		public float distance { get; internal set; }
 		public Collider collider { get; internal set; }
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
@@ -127,7 +124,7 @@ namespace UnityEngine {
 				if (box == null || !c.Live || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
 				float t = box.Intersect(origin, dir);
 				if (t < 0 || t > distance || (got && t >= hitInfo.distance)) continue;
-				hitInfo = new RaycastHit { point = origin + dir * t, distance = t, collider = c };
+				hitInfo = new RaycastHit { distance = t, collider = c };
 				got = true;
 			}
 			return got;

@@ -15,7 +15,6 @@ namespace UnityEngine {
 		public Vector3 localPosition { get { return lp; } set { lp = value; } }
 		public Quaternion localRotation { get { return lr; } set { lr = value.Normalized(); } }
 		public Vector3 localScale { get { return ls; } set { ls = value; } }
-		public Vector3 localEulerAngles { get { return lr.eulerAngles; } set { lr = Quaternion.Euler(value); } }
 
 		public Vector3 position {
 			get { return parentT == null ? lp : parentT.TransformPoint(lp); }
@@ -98,7 +97,6 @@ namespace UnityEngine {
 			return t;
 		}
 		public Transform FindChild(string name) { return Find(name); }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 	}
 }
