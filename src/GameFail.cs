@@ -31,8 +31,8 @@ public class GameFail : IgnoreTimeScale
 		PCManager.isplaneStop = true;
 		UIManager.isRequireSlow = false;
                 GameRun.gamerun.SendMessage("CancleShow", SendMessageOptions.DontRequireReceiver);
-		// Immediately overridden below; the game stays frozen until a revive or return restores
-		// scaleTime.
+		// Immediately overridden below; the game stays frozen until a revive, return or restart
+		// restores scaleTime.
 		Time.timeScale = UIManager.UIManagerScript.scaleTime;
 	
 		curButton = "init";
@@ -230,6 +230,7 @@ public class GameFail : IgnoreTimeScale
 		tra.position = new Vector3 (-342.4666f, -303.0403f, -1037.841f);
 		tra.rotation = Quaternion.Euler (334.1082f, 9.640488f, 4.180994f);
 		UIManager.UIManagerScript.UpdateMenu (UIManager.UISTATE.SelectPlane);
+		Time.timeScale = UIManager.UIManagerScript.scaleTime;
 	}
 
 	IEnumerator Return ()

@@ -77,6 +77,7 @@ public class GameRun : MonoBehaviour
         if (UIManager.isGuideFinished != 0 || UIManager.curLevelID != 0)
         {
             bloodObj.fillAmount = 0;
+            StartBloodAdd();
         }
         else
         {

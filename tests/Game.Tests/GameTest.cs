@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -19,15 +21,27 @@ public abstract class GameTest : IDisposable {
 		Restart();
 	}
 
+	static readonly Dictionary<FieldInfo, object> launch = new Dictionary<FieldInfo, object>();
+
+	/// <summary>
+	/// Puts every static field back to the value it had before the first test ran any game code.
+	/// </summary>
 	static void ResetStatics (Assembly assembly) {
 		foreach(Type type in assembly.GetTypes()){
 			if(type.IsGenericTypeDefinition || type.Namespace == "UnityEngine")
 				continue;
-			foreach(FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				if(!f.IsLiteral && !f.IsInitOnly)
-					f.SetValue(null, null);
-			if(type.TypeInitializer != null)
-				type.TypeInitializer.Invoke(null, null);
+			foreach(FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)){
+				if(f.IsLiteral || f.IsInitOnly)
+					continue;
+				if(!launch.ContainsKey(f))
+					launch[f] = f.GetValue(null);
+				object value = launch[f];
+				if(value is Array)
+					value = ((Array)value).Clone();
+				else if(value is IList)
+					value = Activator.CreateInstance(value.GetType(), value);
+				f.SetValue(null, value);
+			}
 		}
 	}
 
@@ -52,6 +66,7 @@ public abstract class GameTest : IDisposable {
 	}
 
 	public void Dispose () {
-		Directory.Delete(Path.GetDirectoryName(prefs), true);
+		if(Directory.Exists(Path.GetDirectoryName(prefs)))
+			Directory.Delete(Path.GetDirectoryName(prefs), true);
 	}
 }
