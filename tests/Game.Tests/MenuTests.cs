@@ -7,23 +7,6 @@ public class MenuTests : GameTest {
 	const string Plane = "SelectPlane_new(Clone)/";
 	const string Att = Plane + "AddAttPanel/";
 
-	// TEMP-DEV-FIX
-	public MenuTests () {
-		foreach(System.Reflection.Assembly a in new[] { typeof(UIManager).Assembly, typeof(MMSDK).Assembly })
-			foreach(Type type in a.GetTypes()){
-				if(type.IsGenericTypeDefinition || type.Namespace == "UnityEngine" || type.TypeInitializer == null)
-					continue;
-				var dm = new System.Reflection.Emit.DynamicMethod("re", null, Type.EmptyTypes, type.Module, true);
-				var il = dm.GetILGenerator();
-				il.Emit(System.Reflection.Emit.OpCodes.Call, type.TypeInitializer);
-				il.Emit(System.Reflection.Emit.OpCodes.Ret);
-				dm.Invoke(null, null);
-			}
-		System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(prefs));
-		Restart();
-	}
-	// END-TEMP
-
 	static GameObject Part (string screen, string path) {
 		return Screen(screen).transform.Find(path).gameObject;
 	}
@@ -123,7 +106,8 @@ public class MenuTests : GameTest {
 		Assert.False(music.isPlaying);
 		Cmd("press Music");
 		Assert.True(music.isPlaying);
-		Cmd("press Off");
+		Cmd("press OpenMusic");
+		Assert.False(music.isPlaying);
 		Cmd("key Escape");
 		Assert.Null(Screen("Setting"));
 		Assert.Null(Screen("Quit"));
@@ -132,6 +116,7 @@ public class MenuTests : GameTest {
 		UIManager.playMusic = true;
 		Restart();
 		Assert.False(UIManager.playMusic);
+		Assert.DoesNotContain("menuMusic", Host.Sounds);
 	}
 
 	[Fact]
@@ -437,15 +422,6 @@ public class MenuTests : GameTest {
 
 	[Fact]
 	public void Rule_ChoicesAndPurchasesAreSaved () {
-		Cmd("press operation");
-		Cmd("wait 1");
-		Cmd("press Setting");
-		Cmd("press OpenMusic");
-		UIManager.playMusic = true;
-		Restart();
-		Assert.False(UIManager.playMusic);
-		Assert.False(UIManager.UIManagerScript.audio.isPlaying);
-		Assert.DoesNotContain("menuMusic", Host.Sounds);
 		UIManager.ActiveLevel2 = 1;
 		ToPlaneSelect();
 		UIManager.golds = 45000 + 1000;
