@@ -1033,10 +1033,12 @@ public class GameRun : MonoBehaviour
                 else if(UIManager.activateTip==0)
                 {
 					// With no stock, when activateTip is 0, play freezes and skillTipType records
-					// which skill to grant if the purchase reply is positive.
+					// which skill to grant if the purchase reply is positive. The billing SDK is asked
+					// for product 11 + skillTipType (11-15, chosen as the next free after GameFail's 10).
 					UIManager.UIManagerScript.uiState = UIManager.UISTATE.GamePause;
                     Time.timeScale = 0;
                     skillTipType = 0;
+                    MMSDK.Buy(11 + skillTipType, gameObject);
                 }
                 break;
             case "Skill02":	//回血
@@ -1052,6 +1054,7 @@ public class GameRun : MonoBehaviour
 					UIManager.UIManagerScript.uiState = UIManager.UISTATE.GamePause;
                     Time.timeScale = 0;
                     skillTipType = 1;
+                    MMSDK.Buy(11 + skillTipType, gameObject);
 				}
                 break;
             case "Skill03":	//武器
@@ -1068,6 +1071,7 @@ public class GameRun : MonoBehaviour
 					UIManager.UIManagerScript.uiState = UIManager.UISTATE.GamePause;
 					Time.timeScale=0;
                     skillTipType = 2;
+                    MMSDK.Buy(11 + skillTipType, gameObject);
 				}
                 break;
             case "Skill04":	//僚机
@@ -1085,6 +1089,7 @@ public class GameRun : MonoBehaviour
 					UIManager.UIManagerScript.uiState = UIManager.UISTATE.GamePause;
 					Time.timeScale=0;
                     skillTipType = 3;
+                    MMSDK.Buy(11 + skillTipType, gameObject);
                 }
                 break;
             case "Skill05":	//大礼包
@@ -1118,6 +1123,7 @@ public class GameRun : MonoBehaviour
 						UIManager.UIManagerScript.uiState = UIManager.UISTATE.GamePause;
 						Time.timeScale=0;
                         skillTipType = 0;
+                        MMSDK.Buy(11 + skillTipType, gameObject);
                     }
                 }
                 else if (skillTipType == 1)
@@ -1134,6 +1140,7 @@ public class GameRun : MonoBehaviour
 						UIManager.UIManagerScript.uiState = UIManager.UISTATE.GamePause;
 						Time.timeScale=0;
                         skillTipType = 1;
+                        MMSDK.Buy(11 + skillTipType, gameObject);
 					}
                 }
                 skillTipTT.Toggle();

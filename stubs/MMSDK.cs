@@ -1,5 +1,5 @@
 // Stand-in for the billing SDK (MMSDK, MM) the game buys through: no purchase is ever charged or granted.
-// Written from the callers in src/ (Billing, Shop, GameFail, WaitStart), not from the SDK's code.
+// Written from the callers in src/ (Billing, Shop, GameFail, GameRun, GiftTip, WaitStart), not from the SDK's code.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,8 +9,10 @@ public static class MMSDK {
 	// Every product asked for, in order.
 	public static List<int> Asked = new List<int>();
 
-	// The replies the game's code names, by product: GameFail's revive.
-	static readonly Dictionary<int, string> replies = new Dictionary<int, string> { { 10, "ResurgenceMessage" } };
+	// The replies the game's code names, by product: GameFail's revive, GameRun's skills and gift pack.
+	static readonly Dictionary<int, string> replies = new Dictionary<int, string> {
+		{ 10, "ResurgenceMessage" }, { 11, "SkillMessage" }, { 12, "SkillMessage" }, { 13, "SkillMessage" },
+		{ 14, "SkillMessage" }, { 15, "SkillMessage" } };
 
 	// Records the product; where the game names a reply, answers the caller on the next frame, as an
 	// SDK answers after its own dialog.

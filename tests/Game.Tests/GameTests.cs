@@ -118,7 +118,7 @@ public class GameTests : PlayTest {
 	}
 
 	[Fact]
-	public void J14_WeaponsSlowMotionSkillsAndPause () {
+	public void J14_WeaponsSlowMotionSkillsPurchaseAndPause () {
 		UIManager.isGuideFinished = 1;
 		Play(1);
 		Cmd("hold bg 240 300");
@@ -144,6 +144,12 @@ public class GameTests : PlayTest {
 		Cmd("press Skill04");
 		Assert.NotNull(Pcm.pcObj.Find("WingmanR(Clone)"));
 		Assert.Equal(new[] { 0, 0, 0, 0, 0 }, UIManager.skillNum);
+		Cmd("press Skill01");
+		Cmd("wait 1");
+		Assert.Equal(new[] { 11 }, MMSDK.Asked);
+		Assert.Equal(UIManager.UISTATE.GameRun, UIManager.UIManagerScript.uiState);
+		Assert.Equal(1.5f, Time.timeScale);
+		Assert.Equal(0, UIManager.skillNum[0]);
 		Cmd("press Pause");
 		Assert.NotNull(Screen("Pause"));
 		Clean();
@@ -253,7 +259,7 @@ public class GameTests : PlayTest {
 	}
 
 	[Fact]
-	public void J19_GiftTipCloseResumesPlayAndBuyCloses () {
+	public void J19_GiftTipCloseResumesPlayAndBuyAsksTheGiftPack () {
 		UIManager.isGuideFinished = 1;
 		Play(1);
 		Cmd("press Skill05");
@@ -266,6 +272,10 @@ public class GameTests : PlayTest {
 		Cmd("press Skill05");
 		Cmd("press buy");
 		Assert.Null(Screen("GiftTip"));
+		Cmd("wait 1");
+		Assert.Equal(new[] { 15 }, MMSDK.Asked);
+		Assert.Equal(1.5f, Time.timeScale);
+		Assert.Equal(new[] { 0, 0, 0, 0, 0 }, UIManager.skillNum);
 		Clean();
 	}
 
