@@ -25,6 +25,8 @@ public static class Program {
 				Console.WriteLine("? " + e.Message);
 			}
 			Report();
+			if(Host.QuitAsked)
+				break;
 		}
 	}
 

@@ -37,8 +37,8 @@ public static partial class Scenes {
 		// one menu prefab per UIManager.UISTATE, in its order
 		GameObject[] menus = {
 			WaitStartPrefab(), MainMenuPrefab(), SelectPlanePrefab(), SelectLevelsPrefab(), ShopPrefab(),
-			BillingPrefab(), SettingPrefab(), Blank("Achievement"), Blank("About"), HelpPrefab(),
-			GameRunPrefab(), Blank("Pause"), GameWinPrefab(), GameFailPrefab(), GuidePrefab()
+			BillingPrefab(), SettingPrefab(), AchievementPrefab(), PopupPrefab("About", "Return"), HelpPrefab(),
+			GameRunPrefab(), PausePrefab(), GameWinPrefab(), GameFailPrefab(), GuidePrefab()
 		};
 		ui.currentMenu = new UIMenu[menus.Length];
 		for(int i = 0; i < menus.Length; i++){

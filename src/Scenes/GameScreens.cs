@@ -95,6 +95,15 @@ public static partial class Scenes {
 	}
 
 	/// <summary>
+	/// The pause screen: Continue goes back to play.
+	/// </summary>
+	static GameObject PausePrefab () {
+		GameObject root = Host.Prefab("Pause");
+		Buttons(root.transform, root.AddComponent<Pause>(), "Continue");
+		return root;
+	}
+
+	/// <summary>
 	/// The tutorial, a fresh clone per step: the text box "Next" (tap to go on) with the typed label
 	/// and its arrow, the hints that each step shows.
 	/// </summary>

@@ -33,7 +33,7 @@ public static partial class Scenes {
 			if(i < 3)
 				s.UnfoldBoxCollider[i] = Boxed(item, false);
 		}
-		s.quitPrefab = Blank("Quit");
+		s.quitPrefab = PopupPrefab("Quit", "yes", "no");
 		return root;
 	}
 
@@ -135,7 +135,7 @@ public static partial class Scenes {
 		s.Deblocking = Button(t, "Deblocking", s);
 		s.deblockingBoxCollider = Boxed(s.Deblocking, false);
 		Buttons(t, s, "Return", "Pay");
-		s.functionEnable = Blank("FunctionEnable");
+		s.functionEnable = PopupPrefab("FunctionEnable", "close");
 		return root;
 	}
 
@@ -261,6 +261,24 @@ public static partial class Scenes {
 		Help s = root.AddComponent<Help>();
 		s.tween = Panel(s);
 		Buttons(root.transform, s, "Return");
+		return root;
+	}
+
+	/// <summary>
+	/// The achievement screen: a sprite for each of the eight UIManager.GameAchievement entries.
+	/// </summary>
+	static GameObject AchievementPrefab () {
+		GameObject root = PopupPrefab("Achievement", "Return");
+		root.GetComponent<Popup>().achievement = Sprites(root.transform, "achievement", 8);
+		return root;
+	}
+
+	/// <summary>
+	/// A screen that only closes: its buttons send their names to its Popup.
+	/// </summary>
+	static GameObject PopupPrefab (string name, params string[] buttons) {
+		GameObject root = Host.Prefab(name);
+		Buttons(root.transform, root.AddComponent<Popup>(), buttons);
 		return root;
 	}
 

@@ -9,6 +9,8 @@ namespace UnityEngine {
 		public static List<string> Logs = new List<string>();
 		public static List<string> Errors = new List<string>();
 		public static List<string> Sounds = new List<string>();
+		// set by Application.Quit: the host stops the player after the command that asked it
+		public static bool QuitAsked;
 		public static string StreamingAssetsPath = FindStreamingAssets();
 
 		static string FindStreamingAssets() {
@@ -24,6 +26,7 @@ namespace UnityEngine {
 			Logs.Clear();
 			Errors.Clear();
 			Sounds.Clear();
+			QuitAsked = false;
 			PlayerPrefs.Load(prefsFile);
 		}
 

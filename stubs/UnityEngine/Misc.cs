@@ -75,7 +75,7 @@ namespace UnityEngine {
 			Engine.loads.Add(new KeyValuePair<string, AsyncOperation>(name, op));
 			return op;
 		}
-		public static void Quit() { }   // as in the editor: the host decides when to stop
+		public static void Quit() { Host.QuitAsked = true; }
 	}
 
 	public static class Debug {

@@ -151,7 +151,12 @@ public class GameTests : PlayTest {
 		Assert.Equal(1.5f, Time.timeScale);
 		Assert.Equal(0, UIManager.skillNum[0]);
 		Cmd("press Pause");
-		Assert.NotNull(Screen("Pause"));
+		Assert.Equal(0f, Time.timeScale);
+		Cmd("press Continue");
+		Assert.Null(Screen("Pause"));
+		Assert.Equal(UIManager.UISTATE.GameRun, UIManager.UIManagerScript.uiState);
+		Assert.Equal(1.5f, Time.timeScale);
+		Assert.False(UIManager.isClickButton);
 		Clean();
 	}
 

@@ -32,14 +32,21 @@ public class MenuTests : GameTest {
 		Restart();
 		Assert.Equal(1f, Part("WaitStart", "badge").GetComponent<UITexture>().alpha);
 		Cmd("key Escape");
-		Assert.NotNull(Screen("Quit"));
+		Cmd("press no");
+		Assert.Null(Screen("Quit"));
+		Cmd("key Escape");
+		Cmd("press yes");
+		Assert.True(Host.QuitAsked);
 		Assert.ThrowsAny<Exception>(() => Cmd("press Setting"));
 		Cmd("press operation");
 		Cmd("wait 1");
 		Cmd("press Setting");
 		Assert.NotNull(Screen("Setting"));
 		Cmd("press Achievement");
-		Assert.NotNull(Screen("Achievement"));
+		Assert.Equal(new[] { false, false, true }, Screen("Achievement").GetComponent<Popup>().achievement.Take(3).Select(s => s.enabled));
+		Cmd("press Return");
+		Assert.Null(Screen("Achievement"));
+		Assert.Null(Screen("MainMenu"));
 		Cmd("press duihuan");
 		Assert.Contains("showDuiHuan", MM.Asked);
 		Cmd("press operation");
@@ -69,6 +76,11 @@ public class MenuTests : GameTest {
 			Cmd("wait 1");
 			Assert.NotNull(Screen(opens[i]));
 			Assert.Equal(i == 1 || i == 5, Screen("MainMenu") != null);
+			if(i == 2 || i == 3){
+				Cmd("press Return");
+				Assert.Null(Screen(opens[i]));
+				Assert.NotNull(Screen("MainMenu"));
+			}
 			Assert.Empty(Host.Errors);
 		}
 	}
@@ -453,6 +465,9 @@ public class MenuTests : GameTest {
 		Cmd("wait 1");
 		Transform ui = UIManager.UIManagerScript.uiParent;
 		Assert.Equal(4, ui.Cast<Transform>().Count(t => t.name == "FunctionEnable(Clone)"));
+		for(int i = 0; i < 4; i++)
+			Cmd("press close");
+		Assert.Null(Screen("FunctionEnable"));
 		Assert.Null(Screen("Shop"));
 		Assert.Null(Screen("Billing_new2"));
 		Assert.Equal("selectPlane", UIManager.UIFocus);
