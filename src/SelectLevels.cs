@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Level select: an unlocked level's button opens the Loading screen for it, Return goes back to
-/// plane select. The buttons are named by level number, "1" to "9".
+/// plane select. The buttons are named by level number, "1" to "10"; the coin label follows the
+/// balance each frame.
 /// </summary>
 public class SelectLevels : MonoBehaviour {
 
@@ -18,11 +19,14 @@ public class SelectLevels : MonoBehaviour {
 
 	void Start () {
 		UIManager.isClickButton = false;
+	}
+
+	void Update () {
 		updateGolds();
 	}
 
 	/// <summary>
-	/// Sent by the shop when it closes.
+	/// Also sent by the shop when it closes.
 	/// </summary>
 	void updateGolds () {
 		goldLabel.text = "c" + UIManager.golds;

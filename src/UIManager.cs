@@ -128,7 +128,7 @@ public class UIManager : MonoBehaviour {
 	void Update () {
 		// The timed gift counts real seconds, whatever the game speed.
 		if(Time.realtimeSinceStartup - giftClock >= 1){
-			giftClock = Time.realtimeSinceStartup;
+			giftClock += 1;
 			if(giftTime > 0)
 				giftTime--;
 		}

@@ -79,7 +79,8 @@ public static class Program {
 	}
 
 	/// <summary>
-	/// The active button NAME whose collider, if it has one, is on; the last opened screen first.
+	/// The active button NAME on the screen whose collider, if it has one, is on; the last opened
+	/// screen first.
 	/// </summary>
 	static GameObject Find (string name) {
 		Transform screens = UIManager.UIManagerScript.uiParent;
@@ -95,7 +96,9 @@ public static class Program {
 		if(!t.gameObject.activeSelf)
 			return null;
 		Collider box = t.GetComponent<Collider>();
-		if(t.name == name && (t.GetComponent<MyUIButton>() || t.GetComponent<MyUIButton1>()) && (!box || box.enabled))
+		Vector3 p = UIManager.UIManagerScript.uiParent.InverseTransformPoint(t.position);
+		bool seen = Mathf.Abs(p.x) <= Screen.width / 2f && Mathf.Abs(p.y) <= Screen.height / 2f;
+		if(t.name == name && (t.GetComponent<MyUIButton>() || t.GetComponent<MyUIButton1>()) && (!box || box.enabled) && seen)
 			return t.gameObject;
 		foreach(Transform child in t){
 			GameObject go = Find(child, name);

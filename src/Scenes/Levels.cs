@@ -49,8 +49,9 @@ public static partial class Scenes {
 	}
 
 	/// <summary>
-	/// A level holds what the scripts look up: the camera rig Control with the game camera high
-	/// above the ground looking down, the parents of the level's tanks and planes, and the pools.
+	/// A level holds what the scripts look up: the camera rig Control with the game camera 30
+	/// above the plane looking down (FlowerAttribute puts the play layer 30 below it), the parents
+	/// of the level's tanks and planes, and the pools.
 	/// </summary>
 	static void Level () {
 		Bullets();
@@ -59,7 +60,7 @@ public static partial class Scenes {
 		GameObject cam = Child(control.transform, "GameCamera");
 		cam.tag = "MainCamera";
 		cam.AddComponent<Camera>();
-		cam.transform.localPosition = new Vector3(0f, 40f, 0f);
+		cam.transform.localPosition = new Vector3(0f, 30f, 0f);
 		cam.transform.localRotation = Quaternion.Euler(90f, 0f, 0f);
 		new GameObject("npcTanks");
 		new GameObject("npcPlanes");

@@ -55,8 +55,8 @@ public static partial class Scenes {
 
 	/// <summary>
 	/// Plane select: the four planes on their turntables under pcPosition, the attribute panel
-	/// AddAttPanel (its tween calls AnimaFinish; its Return1 holds the Return1 button), and the
-	/// unlock, upgrade and pay buttons. Confirm's scale tween has no callback: the fade's iTween
+	/// AddAttPanel (below the screen until its tween brings it in, then calls AnimaFinish; its
+	/// Return1 holds the Return1 button), and the unlock, upgrade and pay buttons. Confirm's scale tween has no callback: the fade's iTween
 	/// opens level select.
 	/// </summary>
 	static GameObject SelectPlanePrefab () {
@@ -96,7 +96,7 @@ public static partial class Scenes {
 
 		GameObject att = Child(t, "AddAttPanel");
 		s.attPanelTP = Tween<TweenPosition>(att, s, "AnimaFinish");
-		s.attPanelTP.to = new Vector3(0f, 300f, 0f);
+		s.attPanelTP.from = new Vector3(0f, -800f, 0f);
 		s.return1 = Child(att.transform, "Return1");
 		Button(s.return1.transform, "Return1", s);
 		s.attBlackSprite = Add<UISprite>(att.transform, "black");
@@ -120,6 +120,7 @@ public static partial class Scenes {
 		for(int i = 0; i < 3; i++)
 			s.PowerfulUpgradeLabel[i] = Label(Button(s.PowerfulUpgradeObj.transform, "PowerfulUpgrade" + (i + 1), s).transform, "price");
 		s.instensifyFullArrange = Sprites(att.transform, "full", 9);
+		att.transform.localPosition = s.attPanelTP.from;
 
 		s.BuyButton = Button(t, "Buy", s);
 		s.buySprite = s.BuyButton.AddComponent<UISprite>();
@@ -140,7 +141,7 @@ public static partial class Scenes {
 	}
 
 	/// <summary>
-	/// Level select: a button per level, "1" to "9", and Return; the timed gift (Gift) and the
+	/// Level select: a button per level, "1" to "10", and Return; the timed gift (Gift) and the
 	/// skill stock (SkillProps) sit on this screen.
 	/// </summary>
 	static GameObject SelectLevelsPrefab () {
@@ -148,7 +149,7 @@ public static partial class Scenes {
 		SelectLevels s = root.AddComponent<SelectLevels>();
 		s.loading = LoadingPrefab();
 		s.goldLabel = Label(root.transform, "gold");
-		for(int i = 1; i <= 9; i++)
+		for(int i = 1; i <= 10; i++)
 			Button(root.transform, i.ToString(), s);
 		Buttons(root.transform, s, "Return");
 

@@ -254,10 +254,13 @@ public class GameTests : PlayTest {
 		UIManager.giftTime = 3725;
 		Host.Frame(0.01f);
 		Assert.Equal("01:02:05", Label("SelectLevels_new(Clone)/Gift/wait/time"));
+		Host.Run(10f, 0.4f);
+		Assert.Equal(3715, UIManager.giftTime);
 		UIManager.giftTime = 1;
 		Host.Run(1.2f);
 		Cmd("press get");
 		Assert.Equal(200, UIManager.golds);
+		Assert.Equal("c200", Label("SelectLevels_new(Clone)/gold"));
 		Assert.Equal("00:10:00", Label("SelectLevels_new(Clone)/Gift/wait/time"));
 		Assert.Null(GameObject.Find("SelectLevels_new(Clone)/Gift/get"));
 		Clean();
@@ -396,6 +399,15 @@ public class GameTests : PlayTest {
 		Assert.Equal(90, PCManager.blood);
 		Host.Run(3.5f);
 		Assert.Empty(Active("Bullet02"));
+		// an enemy's Flower02 fires on the plane's layer, 30 below the level's camera: its volley hits
+		int blood = PCManager.blood;
+		Flower02 gun = Make<Flower02>("enemy", Pcm.pcObj.position + new Vector3(0f, 8f, 8f));
+		gun.transform.eulerAngles = new Vector3(0f, 180f, 0f);
+		gun.bullet = Pool("Bullet02");
+		gun.bulletPos = new[] { gun.transform };
+		gun.intervalTime = 5f;
+		Host.Run(1.5f);
+		Assert.Equal(blood - 10, PCManager.blood);
 		Clean();
 	}
 

@@ -331,7 +331,7 @@ public class MenuTests : GameTest {
 		ToPlaneSelect();
 		Cmd("press Confirm");
 		Cmd("wait 2");
-		Screen("SelectLevels_new").SendMessage("ButtonMessage", "10");
+		Cmd("press 10");
 		Cmd("wait 1");
 		Assert.Null(Screen("GameRun"));
 		Assert.NotNull(Screen("MainMenu"));
@@ -457,6 +457,7 @@ public class MenuTests : GameTest {
 	public void Rule_FunctionEnablePopupWithoutTheCheck () {
 		UIManager.golds = 1000000;
 		ToPlaneSelect();
+		Assert.ThrowsAny<Exception>(() => Cmd("press UpGrade01"));
 		Cmd("press Buy");
 		Cmd("press Pay");
 		Cmd("press package");
