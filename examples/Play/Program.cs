@@ -96,9 +96,7 @@ public static class Program {
 		if(!t.gameObject.activeSelf)
 			return null;
 		Collider box = t.GetComponent<Collider>();
-		Vector3 p = UIManager.UIManagerScript.uiParent.InverseTransformPoint(t.position);
-		bool seen = Mathf.Abs(p.x) <= Screen.width / 2f && Mathf.Abs(p.y) <= Screen.height / 2f;
-		if(t.name == name && (t.GetComponent<MyUIButton>() || t.GetComponent<MyUIButton1>()) && (!box || box.enabled) && seen)
+		if(t.name == name && (t.GetComponent<MyUIButton>() || t.GetComponent<MyUIButton1>()) && (!box || box.enabled) && OnScreen(t))
 			return t.gameObject;
 		foreach(Transform child in t){
 			GameObject go = Find(child, name);
@@ -106,6 +104,14 @@ public static class Program {
 				return go;
 		}
 		return null;
+	}
+
+	/// <summary>
+	/// Within Screen.width by Screen.height around the UI's centre.
+	/// </summary>
+	static bool OnScreen (Transform t) {
+		Vector3 p = UIManager.UIManagerScript.uiParent.InverseTransformPoint(t.position);
+		return Mathf.Abs(p.x) <= Screen.width / 2f && Mathf.Abs(p.y) <= Screen.height / 2f;
 	}
 
 	/// <summary>

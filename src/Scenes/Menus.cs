@@ -56,8 +56,8 @@ public static partial class Scenes {
 	/// <summary>
 	/// Plane select: the four planes on their turntables under pcPosition, the attribute panel
 	/// AddAttPanel (below the screen until its tween brings it in, then calls AnimaFinish; its
-	/// Return1 holds the Return1 button), and the unlock, upgrade and pay buttons. Confirm's scale tween has no callback: the fade's iTween
-	/// opens level select.
+	/// Return1 holds the Return1 button), and the unlock, upgrade and pay buttons. Confirm's scale
+	/// tween has no callback: the fade's iTween opens level select.
 	/// </summary>
 	static GameObject SelectPlanePrefab () {
 		GameObject root = Host.Prefab("SelectPlane_new");
