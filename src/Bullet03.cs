@@ -20,6 +20,7 @@ public class Bullet03 :BulletAttribute
 	public override void OnEnable ()
 	{
 		emitter.emit = true;
+		collider.enabled = true;
 		startMove = false;
 		// The bullet stays pinned to stopPos for 2 seconds before it starts to move.
 		Invoke("Move", 2.0f);
@@ -30,13 +31,15 @@ public class Bullet03 :BulletAttribute
 	{
 		CancelInvoke("Move");
         CancelInvoke("DestroyObj");
+        CancelInvoke("over");
 	}
 
 	public override void DestroyObj()
 	{
 		emitter.emit = false;
+		collider.enabled = false;
 		// The pooled object is returned 2 seconds later so the emitted particles can fade out
-		// first.
+		// first; meanwhile it no longer hurts the player.
 		Invoke("over", 2.0f);
 	}
 

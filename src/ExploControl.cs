@@ -31,8 +31,9 @@ public class ExploControl : MonoBehaviour{
         for (int i = 0; i < ambientEmitters.Length; i++) {
 						StartCoroutine (InstantiateDelayed (ambientEmitters [i]));
                                                 // Lifetime covers the latest part delay plus its
-                                                // particle energy; parts without a particle emitter
-                                                // do not extend it.
+                                                // particle energy, or the delay alone for parts
+                                                // without a particle emitter.
+                                                maxEnergy = Mathf.Max(maxEnergy, ambientEmitters [i].delay);
                                                 if(ambientEmitters[i].gameObject.particleEmitter)
                             maxEnergy = Mathf.Max(maxEnergy, ambientEmitters [i].delay+ambientEmitters[i].gameObject.particleEmitter.maxEnergy);
 

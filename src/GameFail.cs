@@ -190,8 +190,10 @@ public class GameFail : IgnoreTimeScale
 		curButton = name;
 		switch (name) {
 		case "Return":
-			// State is set before the closing tweens so AnimaFinish runs under "Return".
+			// State is set before the closing tweens so AnimaFinish runs under "Return"; the lock
+			// keeps a second press from reversing them.
 			PCManager.PCManagerScript.pcState = PCManager.PCSTATE.birth;
+			UIManager.isClickButton = true;
 			for (int i = 0; i < tween.Length; i++) {
 				tween [i].Toggle ();
 			}

@@ -589,7 +589,7 @@ public class GameRun : MonoBehaviour
 		}
 		if(curScore!=UIManager.score){
 			curScore=UIManager.score;
-			scoreLabel.text=curScore.ToString();
+			scoreLabel.text="[4F2F4F]得分 ："+curScore.ToString();
 		}
 		
 	}

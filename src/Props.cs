@@ -239,9 +239,8 @@ public class Props : MonoBehaviour {
 			
 		case 7:
 			UIManager.AddGold(10);
-			// Resetting to type 6 and clearing the launch state lets the pooled object behave as a
-			// plain coin when it is reused.
-			type = 6;
+			// Clearing the launch state lets the pooled coin launch and home again when it is
+			// reused.
 			timeStart = 0;
 			isFirst = true;
 			if(UIManager.playMusic){
@@ -255,6 +254,7 @@ public class Props : MonoBehaviour {
 			UIManager.PlaySound(Audio,0.6f);
 		}
 
+		startMove = false;
 		ObjectBuffer.DestroyBufferObject(gameObject);
 	}
 	

@@ -148,7 +148,7 @@ public class SelectPlane : MonoBehaviour
 		// The counters start at the real balances so they do not animate on entry.
 		curCoins = UIManager.golds ;
 		coinsLabel.text = "c" + curCoins ;
-
+		curDiamonds = UIManager.diamond ;
 		diamondLabel.text = "d" + UIManager.diamond ;
 		UIManager.pcPosition = pcPosition ;
 
@@ -514,14 +514,20 @@ public class SelectPlane : MonoBehaviour
 		}
 		if(PCManager.PCManagerScript.pc[curPlane].fireAtt < PCManager.PCManagerScript.pc[curPlane].fireAttFull){
 			NGUITools.SetActive(addAttButton[0],true);
+		}else{
+			NGUITools.SetActive(addAttButton[0],false);
 		}
 		
 		if(PCManager.PCManagerScript.pc[curPlane].dodgeAtt < PCManager.PCManagerScript.pc[curPlane].dodgeAttFull ){
 			NGUITools.SetActive(addAttButton[1],true);
+		}else{
+			NGUITools.SetActive(addAttButton[1],false);
 		}
 		
 		if(PCManager.PCManagerScript.pc[curPlane].armorAtt < PCManager.PCManagerScript.pc[curPlane].armorAttFull ){
 			NGUITools.SetActive(addAttButton[2],true);
+		}else{
+			NGUITools.SetActive(addAttButton[2],false);
 		}
 
 		for(int i = 0 ; i < upSprite01.Length ; i ++){

@@ -181,6 +181,8 @@ public class Setting : MonoBehaviour {
                     UIManager.playMusic=true;
                     UIManager.UIManagerScript.PlayMusic(-1);
                 }
+                ring.SetActive(UIManager.playMusic);
+                MusicOnOff.SetActive(UIManager.playMusic);
                 break;
 
             case "Exit":

@@ -91,13 +91,14 @@ public class Shop : MonoBehaviour {
             }
             else if(UIManager.UIManagerScript.preUIState==UIManager.UISTATE.SelectPlane) {
                 Debug.Log("2222");
-                // During a run the shop is not destroyed on this path; the method returns early,
-                // so curButton and the click lock are not reset below.
+                // During a run the shop closes over the upgrade suggestion and releases the click
+                // lock; the plane-select steps below are skipped.
                 if(GameObject.Find("GameRun(Clone)")!=null) {
                     GameObject.Find("LeadUpAtt(Clone)").SendMessage("planeShowNo", true, SendMessageOptions.RequireReceiver);
+                    Destroy(gameObject);
+                    UIManager.isClickButton=false;
                     return;
                 }
-                pcPosition.gameObject.SetActiveRecursively(true);
                 UIManager.UIManagerScript.uiState=UIManager.UISTATE.SelectPlane;
                 Destroy(gameObject);
                 // Shows the player plane again only when no other focus ("shop", "UpAtt") or the

@@ -28,10 +28,11 @@ public class Skill02 : MonoBehaviour {
 		print (aa);
 	}
 	/// <summary>
-	/// Clearing the flag here keeps it from staying raised when the object is disabled before
-	/// OffSkill runs.
+	/// Cancelling the pending calls and clearing the flag here keeps it from being raised, or staying
+	/// raised, after the object is disabled.
 	/// </summary>
 	void OnDisable(){
+		CancelInvoke();
 		PCManager.pcSkill = false;
 		aa = 0;
 	}

@@ -61,17 +61,17 @@ public class WaitStart : MonoBehaviour {
 
     private float lightvalue=0f;
     /// <summary>
-    /// The half-second wait comes before the start button's material is read and the unfold tween
-    /// positions are set up.
+    /// The start button's material is read before the buttons are released, so an early Start can
+    /// fade it; the half-second wait comes before the unfold tween positions are set up.
     /// </summary>
     IEnumerator Start() {
         UIManager.UIManagerScript.PlayMusic(0);
         if(UIManager.uiAnimaObj==null) {
             UIManager.uiAnimaObj=GameObject.FindGameObjectWithTag("UIAnimaTag");
         }
+        ScaleStart_Material=ScaleStart.gameObject.GetComponent<UITexture>().material;
         UIManager.isClickButton=false;
         yield return new WaitForSeconds(0.5f);
-        ScaleStart_Material=ScaleStart.gameObject.GetComponent<UITexture>().material;
         changeAchievment();
         
         for(int i=0;i<UnfoldPosition.Length;i++) {

@@ -84,7 +84,7 @@ public class GameTests : PlayTest {
 		Pcm.PCApplyDamage(65);
 		Host.Run(0.2f);
 		Assert.Equal("30", Hud("gold"));
-		Assert.Equal("450", Hud("score"));
+		Assert.Equal("[4F2F4F]得分 ：450", Hud("score"));
 		Assert.Equal("x3", Hud("_left/_bomb/count"));
 		Assert.Equal("x2", Hud("_left/_wingman/count"));
 		Assert.Equal("A", Screen("GameRun").GetComponent<GameRun>().fireSprite.spriteName);
@@ -340,7 +340,10 @@ public class GameTests : PlayTest {
 	}
 
 	static Props Pickup (int type, float x) {
-		Props p = Make<Props>("prop" + type, Pcm.pcObj.position + new Vector3(x, 0f, 3f));
+		return Parts(Make<Props>("prop" + type, Pcm.pcObj.position + new Vector3(x, 0f, 3f)), type);
+	}
+
+	static Props Parts (Props p, int type) {
 		p.type = type;
 		p.props = Enumerable.Range(0, 5).Select(i => new GameObject("part").transform).ToArray();
 		p.fireRender = new[] { p.gameObject.AddComponent<MeshRenderer>() };
@@ -371,6 +374,26 @@ public class GameTests : PlayTest {
 		Assert.Equal(2, Plane.fireLevel);
 		Assert.NotNull(Pcm.pcObj.Find("WingmanL(Clone)"));
 		Assert.Equal(golds + 10, UIManager.golds);
+		// pickups reused from their pool come back as they were made
+		GameObject heal = Host.Prefab("heal"), coin = Host.Prefab("coin");
+		Parts(heal.AddComponent<Props>(), 0);
+		Parts(coin.AddComponent<Props>(), 7);
+		coin.AddComponent<Rigidbody>();
+		GameObject holder = new GameObject("PropBuffer");
+		holder.SetActive(false);
+		holder.AddComponent<ObjectBuffer>().buffer = new[] { new Buffer { prefab = heal, bufferSize = 1 }, new Buffer { prefab = coin, bufferSize = 1 } };
+		holder.SetActive(true);
+		GameObject h = ObjectBuffer.InstantiateObject(heal, Pcm.pcObj.position, Quaternion.identity);
+		Host.Run(1f);
+		Assert.False(h.activeSelf);
+		ObjectBuffer.InstantiateObject(heal, Pcm.pcObj.position + new Vector3(15f, 0f, 0f), Quaternion.identity);
+		Host.Run(1f);
+		Assert.True(h.activeSelf);
+		for(int i = 1; i <= 2; i++){
+			ObjectBuffer.InstantiateObject(coin, Pcm.pcObj.position + new Vector3(0f, 75f, 0f), Quaternion.identity);
+			Host.Run(6f);
+			Assert.Equal(golds + 10 + 10 * i, UIManager.golds);
+		}
 		Clean();
 	}
 
@@ -408,6 +431,33 @@ public class GameTests : PlayTest {
 		gun.intervalTime = 5f;
 		Host.Run(1.5f);
 		Assert.Equal(blood - 10, PCManager.blood);
+		Object.Destroy(gun.gameObject);
+		// a waiting bullet hurts once; while its particles fade, its muzzle crossing the plane again does nothing
+		Host.Run(3f);
+		blood = PCManager.blood;
+		Transform muzzle = new GameObject("muzzle").transform;
+		muzzle.position = Pcm.pcObj.position;
+		GameObject waiting = ObjectBuffer.InstantiateObject(Pool("Bullet03"), muzzle.position, Quaternion.identity);
+		waiting.GetComponent<Bullet03>().stopPos = muzzle;
+		Host.Run(0.1f);
+		muzzle.position += new Vector3(20f, 0f, 0f);
+		Host.Run(0.1f);
+		muzzle.position = Pcm.pcObj.position;
+		Host.Run(0.1f);
+		Assert.Equal(blood - 10, PCManager.blood);
+		// the bomb returns it once: reused from the pool, it is not returned again early
+		muzzle.position += new Vector3(20f, 0f, 0f);
+		Host.Run(1.5f);
+		Assert.False(waiting.activeSelf);
+		GameObject again = ObjectBuffer.InstantiateObject(Pool("Bullet03"), muzzle.position, Quaternion.identity);
+		again.GetComponent<Bullet03>().stopPos = muzzle;
+		Pcm.DestroyBullet();
+		Host.Run(1.4f);
+		Assert.False(again.activeSelf);
+		for(GameObject b = null; b != again; b.GetComponent<Bullet03>().stopPos = muzzle)
+			b = ObjectBuffer.InstantiateObject(Pool("Bullet03"), muzzle.position, Quaternion.identity);
+		Host.Run(0.5f);
+		Assert.True(again.activeSelf);
 		Clean();
 	}
 
@@ -571,6 +621,14 @@ public class GameTests : PlayTest {
 		Assert.DoesNotContain("hit", Host.Sounds);
 		Assert.False(PCManager.pcSkill);
 		Assert.True(light.thisRender.enabled);
+		// a skill put away before its time never raises the flag
+		skill = new GameObject("skill");
+		skill.AddComponent<AudioSource>();
+		skill.AddComponent<Skill02>();
+		Host.Run(0.5f);
+		skill.SetActive(false);
+		Host.Run(1f);
+		Assert.False(PCManager.pcSkill);
 
 		UIManager.curLevelID = 1;
 		GameObject[] props = Enumerable.Range(0, 4).Select(i => Host.Prefab("Prop" + i)).ToArray();
