@@ -437,8 +437,13 @@ public class GameTests : PlayTest {
 		blood = PCManager.blood;
 		Transform muzzle = new GameObject("muzzle").transform;
 		muzzle.position = Pcm.pcObj.position;
-		GameObject waiting = ObjectBuffer.InstantiateObject(Pool("Bullet03"), muzzle.position, Quaternion.identity);
-		waiting.GetComponent<Bullet03>().stopPos = muzzle;
+		// as Flower03 fires it: pinned to its muzzle
+		System.Func<GameObject> fire = () => {
+			GameObject b = ObjectBuffer.InstantiateObject(Pool("Bullet03"), muzzle.position, Quaternion.identity);
+			b.GetComponent<Bullet03>().stopPos = muzzle;
+			return b;
+		};
+		GameObject waiting = fire();
 		Host.Run(0.1f);
 		muzzle.position += new Vector3(20f, 0f, 0f);
 		Host.Run(0.1f);
@@ -449,13 +454,12 @@ public class GameTests : PlayTest {
 		muzzle.position += new Vector3(20f, 0f, 0f);
 		Host.Run(1.5f);
 		Assert.False(waiting.activeSelf);
-		GameObject again = ObjectBuffer.InstantiateObject(Pool("Bullet03"), muzzle.position, Quaternion.identity);
-		again.GetComponent<Bullet03>().stopPos = muzzle;
+		GameObject again = fire();
 		Pcm.DestroyBullet();
 		Host.Run(1.4f);
 		Assert.False(again.activeSelf);
-		for(GameObject b = null; b != again; b.GetComponent<Bullet03>().stopPos = muzzle)
-			b = ObjectBuffer.InstantiateObject(Pool("Bullet03"), muzzle.position, Quaternion.identity);
+		while(fire() != again){
+		}
 		Host.Run(0.5f);
 		Assert.True(again.activeSelf);
 		Clean();
