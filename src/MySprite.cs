@@ -4,6 +4,7 @@ using UnityEngine;
 public class MySprite : MonoBehaviour {
 	public UIAtlas atlas;
 	public string spriteName;
+	Mesh tempMesh;
 	
 	void Start () {
 		
@@ -31,7 +32,10 @@ public class MySprite : MonoBehaviour {
 			}
 			if(temp != null){
 				
-				Mesh tempMesh  = new Mesh();
+				// One mesh is made and then rebuilt in place, so edit mode's Update adds none.
+				if(tempMesh == null){
+					tempMesh = new Mesh();
+				}
 				GetComponent<MeshFilter>().mesh = tempMesh as Mesh;
 				Vector2[] newUV = new Vector2[4];
 				Vector3[] newVertices = new Vector3[4];

@@ -167,12 +167,10 @@ public class Props : MonoBehaviour {
 				fireIndex++;
 			}
 			
-			fireIndex+= PCManager.PCManagerScript.GetType1();
-			
 			print("sadasd  : "+fireIndex);
 			
-			if(fireIndex >= 2){
-				fireIndex = 0;
+			if(fireIndex >= 3){
+				fireIndex = PCManager.PCManagerScript.GetType1() == 0 ? 1 : 0;
 			}
 			
 			for (int i = 0; i < fireRender.Length; i++) {

@@ -54,6 +54,10 @@ public class UnlockLevels : MonoBehaviour {
         else {
             obj.SetActiveRecursively(false);
         }
+        www1.Dispose();
+        www2.Dispose();
+        www3.Dispose();
+        www4.Dispose();
 	}
 	
 	// Update is called once per frame

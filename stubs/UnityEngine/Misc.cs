@@ -220,7 +220,7 @@ namespace UnityEngine {
 
 	// reads local files ("file://" URLs or plain paths) at once; a texture's size comes from the PNG header
 	public sealed class WWW {
-		readonly byte[] data;
+		byte[] data;
 		public WWW(string url) {
 			string path = url.StartsWith("file://") ? url.Substring(7) : url;
 			try { data = File.ReadAllBytes(path); } catch (Exception) { error = "Couldn't open file " + path; }
@@ -232,6 +232,7 @@ namespace UnityEngine {
 				return new Texture2D(BigEndian(16), BigEndian(20));
 			}
 		}
+		public void Dispose() { data = null; }
 		int BigEndian(int at) { return data[at] << 24 | data[at + 1] << 16 | data[at + 2] << 8 | data[at + 3]; }
 	}
 }

@@ -229,6 +229,12 @@ public class GameTests : PlayTest {
 		Host.Run(0.5f);
 		Assert.Null(Screen("GameFail"));
 		Assert.NotNull(Screen("LeadUpAtt"));
+		// the shop opened from the suggestion closes back onto it
+		Cmd("press Shop");
+		Host.Run(0.5f);
+		Cmd("press Return");
+		Host.Run(0.5f);
+		Assert.Null(Screen("Shop"));
 		Cmd("press Return");
 		Host.Run(0.5f);
 		Assert.NotNull(Screen("SelectPlane_new"));
