@@ -56,11 +56,11 @@ public abstract class PlayTest : GameTest {
 }
 
 /// <summary>
-/// The in-game jobs J12 to J27, each through the game's own code as the first scene joins it.
+/// The in-game jobs, each through the game's own code as the first scene joins it.
 /// </summary>
 public class GameTests : PlayTest {
 	[Fact]
-	public void J12_InGameScreenFollowsTheGame () {
+	public void InGameScreenFollowsTheGame () {
 		UIManager.isGuideFinished = 1;
 		UIManager.diamond = 7;
 		Cmd("press Start");
@@ -99,7 +99,7 @@ public class GameTests : PlayTest {
 	}
 
 	[Fact]
-	public void J13_BombAndWingmanSpendTheirStock () {
+	public void BombAndWingmanSpendTheirStock () {
 		UIManager.isGuideFinished = 1;
 		Play(1);
 		Host.Run(6f);
@@ -118,7 +118,7 @@ public class GameTests : PlayTest {
 	}
 
 	[Fact]
-	public void J14_WeaponsSlowMotionSkillsPurchaseAndPause () {
+	public void WeaponsSlowMotionSkillsPurchaseAndPause () {
 		UIManager.isGuideFinished = 1;
 		Play(1);
 		Cmd("hold bg 240 300");
@@ -161,7 +161,7 @@ public class GameTests : PlayTest {
 	}
 
 	[Fact]
-	public void J15_TutorialTypesItsTextAndWaitsForNext () {
+	public void TutorialTypesItsTextAndWaitsForNext () {
 		Play(0, 0.4f);
 		Guide guide = Screen("Guide").GetComponent<Guide>();
 		string typed = guide.guideLabel.text;
@@ -186,7 +186,7 @@ public class GameTests : PlayTest {
 	}
 
 	[Fact]
-	public void J16_LevelWonTalliesUnlocksAndMovesOn () {
+	public void LevelWonTalliesUnlocksAndMovesOn () {
 		Play(1);
 		UIManager.enemyNum[0] = 4;
 		UIManager.enemyNum[2] = 2;
@@ -220,7 +220,7 @@ public class GameTests : PlayTest {
 	}
 
 	[Fact]
-	public void J17_GameOverCountsDownAndLeadsToUpgrades () {
+	public void GameOverCountsDownAndLeadsToUpgrades () {
 		Play(1);
 		Pcm.PCApplyDamage(100);
 		Host.Run(2.5f);
@@ -255,7 +255,7 @@ public class GameTests : PlayTest {
 	}
 
 	[Fact]
-	public void J18_TimedGiftCountsDownAndPays () {
+	public void TimedGiftCountsDownAndPays () {
 		ToLevelSelect();
 		UIManager.giftTime = 3725;
 		Host.Frame(0.01f);
@@ -273,7 +273,7 @@ public class GameTests : PlayTest {
 	}
 
 	[Fact]
-	public void J19_GiftTipCloseResumesPlayAndBuyAsksTheGiftPack () {
+	public void GiftTipCloseResumesPlayAndBuyAsksTheGiftPack () {
 		UIManager.isGuideFinished = 1;
 		Play(1);
 		Cmd("press Skill05");
@@ -294,7 +294,7 @@ public class GameTests : PlayTest {
 	}
 
 	[Fact]
-	public void J20_SkillPropsShowCountsAndRecordTheChoice () {
+	public void SkillPropsShowCountsAndRecordTheChoice () {
 		ToLevelSelect();
 		UIManager.skillNum = new[] { 1, 2, 3, 4, 0 };
 		Host.Run(0.1f);
@@ -307,7 +307,7 @@ public class GameTests : PlayTest {
 	}
 
 	[Fact]
-	public void J21_UnlockLevelsPopupLoadsBlinksAndCloses () {
+	public void UnlockLevelsPopupLoadsBlinksAndCloses () {
 		Cmd("press beauty");
 		UnlockLevels popup = Screen("UnlockLevels").GetComponent<UnlockLevels>();
 		Host.Run(0.3f);
@@ -326,7 +326,7 @@ public class GameTests : PlayTest {
 	}
 
 	[Fact]
-	public void J22_FireTestPanelChangesFireAndAddsWingmen () {
+	public void FireTestPanelChangesFireAndAddsWingmen () {
 		Play(1);
 		Assert.Equal("fire 2", Hud("TestFire/level"));
 		Cmd("press 1");
@@ -360,7 +360,7 @@ public class GameTests : PlayTest {
 	}
 
 	[Fact]
-	public void J23_PlaneMovesGetsHurtAndTakesPickups () {
+	public void PlaneMovesGetsHurtAndTakesPickups () {
 		Play(1);
 		Vector3 start = UIManager.planeXY;
 		Cmd("hold bg 240 300");
@@ -404,7 +404,7 @@ public class GameTests : PlayTest {
 	}
 
 	[Fact]
-	public void J24_EnemyFireSpawnsFromThePoolMovesHomesAndHurts () {
+	public void EnemyFireSpawnsFromThePoolMovesHomesAndHurts () {
 		Play(1);
 		Vector3 c = GameObject.Find("Control").transform.position;
 		Flower07 ring = Make<Flower07>("enemy", c + new Vector3(0f, 10f, 20f));
@@ -487,7 +487,7 @@ public class GameTests : PlayTest {
 	}
 
 	[Fact]
-	public void J25_PlayerBulletsHitForTheFormulaAndMissilesSteer () {
+	public void PlayerBulletsHitForTheFormulaAndMissilesSteer () {
 		Play(1);
 		Vector3 p = Pcm.pcObj.position;
 		Target ahead = Enemy("enemy", p + new Vector3(0f, 0f, 12f));
@@ -513,7 +513,7 @@ public class GameTests : PlayTest {
 	}
 
 	[Fact]
-	public void J26_LevelScrollsLaysTerrainAndCrashesPlanes () {
+	public void LevelScrollsLaysTerrainAndCrashesPlanes () {
 		Play(1);
 		Transform control = GameObject.Find("Control").transform;
 		float z = control.position.z;
@@ -573,7 +573,7 @@ public class GameTests : PlayTest {
 	}
 
 	[Fact]
-	public void J27_EffectsDoWhatTheirCommentsSay () {
+	public void EffectsDoWhatTheirCommentsSay () {
 		Play(1);
 		Vector3 c = GameObject.Find("Control").transform.position;
 		GameObject spark = Host.Prefab("spark");

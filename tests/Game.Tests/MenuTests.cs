@@ -25,7 +25,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void J02_TitleScreen () {
+	public void TitleScreen () {
 		Assert.Equal(0f, Part("WaitStart", "badge").GetComponent<UITexture>().alpha);
 		UIManager.GameAchievement[2] = 1;
 		UIManager.UIManagerScript.SaveData();
@@ -64,7 +64,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void J03_MainMenu () {
+	public void MainMenu () {
 		string[] opens = { "SelectPlane_new", "Setting", "Achievement", "About", "Help", "UnlockLevels" };
 		string[] buttons = { "1", "2", "3", "4", "5", "challenge" };
 		for(int i = 0; i < opens.Length; i++){
@@ -86,7 +86,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void J04_Settings () {
+	public void Settings () {
 		AudioSource music = UIManager.UIManagerScript.audio;
 		Open(UIManager.UISTATE.MainMenu);
 		Cmd("wait 1");
@@ -132,7 +132,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void J05_Help () {
+	public void Help () {
 		Open(UIManager.UISTATE.Help);
 		Cmd("wait 1");
 		Cmd("press Return");
@@ -144,7 +144,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void J06_PlaneSelect () {
+	public void PlaneSelect () {
 		ToPlaneSelect();
 		Cmd("press Return");
 		Cmd("wait 1");
@@ -181,7 +181,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void J07_PlaneUnlock () {
+	public void PlaneUnlock () {
 		UIManager.ActiveLevel2 = 1;
 		ToPlaneSelect();
 		UIManager.golds = 45000;
@@ -209,7 +209,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void J08_AttributeUpgrades () {
+	public void AttributeUpgrades () {
 		UIManager.ActiveLevel2 = 1;
 		ToPlaneSelect();
 		Cmd("press Buy");
@@ -245,7 +245,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void J09_Shop () {
+	public void Shop () {
 		ToPlaneSelect();
 		Open(UIManager.UISTATE.GameShop);
 		Cmd("wait 1");
@@ -270,7 +270,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void J10_Billing () {
+	public void Billing () {
 		ToPlaneSelect();
 		UIManager.BillingState = 2;
 		Open(UIManager.UISTATE.Billing);
@@ -308,7 +308,7 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void J11_LevelSelectAndLoading () {
+	public void LevelSelectAndLoading () {
 		ToPlaneSelect();
 		Cmd("press Confirm");
 		Cmd("wait 2");

@@ -3,7 +3,7 @@ using Xunit;
 
 public class StartTests : GameTest {
 	[Fact]
-	public void J01_StartOpensTitleAndBringsBackSavedData () {
+	public void StartOpensTitleAndBringsBackSavedData () {
 		Assert.NotNull(Screen("WaitStart"));
 		Assert.Contains("menuMusic", Host.Sounds);
 		UIManager.golds = 1234;
