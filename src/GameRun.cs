@@ -11,7 +11,7 @@ public class GameRun : MonoBehaviour
 {
     private string[] fireName = { "M", "L", "A" };
     private int preFireName = -1;
-    private float boodTime = 10;
+    private float bloodTime = 10;
     private string touchState = "down";
     public UILabel Diamond;
 	public UILabel lifeLabel;
@@ -40,7 +40,7 @@ public class GameRun : MonoBehaviour
 	public static int isGuideStart;
 	public GameObject sikllStealth;
 	private float timeStart;
-	bool flag = true;
+	bool isUseBombGuide = true;
 	bool isRengZha = true;
 	private float StartTime;
 	private int curDiamond;
@@ -192,7 +192,7 @@ public class GameRun : MonoBehaviour
 		// object must also carry a UITexture.
 		for(int i = 0;i<11;i++)
 		{
-		    UITexture stopT = alpha[i].gameObject.GetComponent<UITexture>()as UITexture ;
+		    UITexture stopT = alpha[i].gameObject.GetComponent<UITexture>();
 			stopT.color = new Color(1,1,1,0);
 		}
 		for(int i = 0;i<8;i++)
@@ -247,12 +247,12 @@ public class GameRun : MonoBehaviour
 			skillTime=0;
 		}
 		else if ((PCManager.blood <= 40)) {
-			// boodTime starts at 10, so the first low-health tip shows at once. After that it
+			// bloodTime starts at 10, so the first low-health tip shows at once. After that it
 			// repeats at most every 10 s while health stays at or below 40.
-			boodTime += Time.deltaTime;
-            if(boodTime>=10)
+			bloodTime += Time.deltaTime;
+            if(bloodTime>=10)
 			{
-				boodTime = 0;
+				bloodTime = 0;
 				skillTipType = 1;
 				skillTipSprite.spriteName = "Blood_01";
 				skillTipName.ChangeSprite("h", new Vector3(127f, 39f, 1));
@@ -294,8 +294,7 @@ public class GameRun : MonoBehaviour
     }
 	void ResetEnd(TweenPosition tp)
     {
-        Vector3 tmp = tp.to ;
-        tp.gameObject.transform.localPosition=tmp;
+        tp.gameObject.transform.localPosition=tp.to;
     }
 	
 	void planeMenuTransform(){
@@ -445,12 +444,12 @@ public class GameRun : MonoBehaviour
     void useBomb()
     {
         
-            if (flag)
+            if (isUseBombGuide)
             {
                 UIManager.UIManagerScript.currentGuiType = GuideType.useBombSkill;
                 UIManager.UIManagerScript.UpdateMenu(UIManager.UISTATE.Guide);
                 UIManager.UIManagerScript.uiState = UIManager.UISTATE.GameRun;
-                flag = false;
+                isUseBombGuide = false;
             }
         
     }
@@ -607,15 +606,15 @@ public class GameRun : MonoBehaviour
 		}
 	}
 	//测试增加血量
-    bool flag1 = true;
-    bool flag5 = true;
+    bool isGetPropGuide = true;
+    bool isFirstBloodAdd = true;
 	void StartBloodAdd(){
            
             if (UIManager.isGuideFinished == 1 || UIManager.curLevelID != 0)
             {
-                if (flag5)
+                if (isFirstBloodAdd)
                 {
-                    flag5=false;
+                    isFirstBloodAdd=false;
                    
                     iTween.ValueTo(gameObject,iTween.Hash(
 				    "from",0,
@@ -754,7 +753,7 @@ public class GameRun : MonoBehaviour
             uilabel[0].color = new Color(1, 1, 1, 1);
         }
     }
-    bool flag3;
+    bool isBillingOpened;
 	void CloseFinger()
     {
        
@@ -762,13 +761,13 @@ public class GameRun : MonoBehaviour
         print("ELSANO : CloseFinger");
 		if(UIManager.UIManagerScript.currentGuiType==GuideType.getProp||UIManager.UIManagerScript.currentGuiType==GuideType.fingerUpAnimation)
         {
-            // flag1 is never set back to true, so the getProp step is scheduled only once per run.
-            if (flag1)
+            // isGetPropGuide is never set back to true, so the getProp step is scheduled only once per run.
+            if (isGetPropGuide)
             {
-                flag1 = false;
+                isGetPropGuide = false;
               UIManager.isGuidePlaneMove=true;
-                GameObject obstis = GameObject.Find("Guide(Clone)");
-				Destroy(obstis);
+                GameObject guide = GameObject.Find("Guide(Clone)");
+				Destroy(guide);
 			  StartCoroutine(getProp());
             }
         }
@@ -779,8 +778,8 @@ public class GameRun : MonoBehaviour
         if (UIManager.UIManagerScript.currentGuiType == GuideType.useBombSkill)
         {
             UIManager.isGuidePlaneMove = true;
-            GameObject obstis = GameObject.Find("Guide(Clone)");
-            Destroy(obstis);
+            GameObject guide = GameObject.Find("Guide(Clone)");
+            Destroy(guide);
             Time.timeScale = UIManager.UIManagerScript.scaleTime;
             showButtonDown();
         }
@@ -918,7 +917,7 @@ public class GameRun : MonoBehaviour
                else if (bombTime + 6 <= Time.time)//弹出充值界面
                 {
                     print("bomb  3");
-                    flag3 = true;
+                    isBillingOpened = true;
 				    UIManager.BillingState = 2;
 				    UIManager.UIManagerScript.UpdateMenu(UIManager.UISTATE.GamePause);
 				    UIManager.UIManagerScript.UpdateMenu(UIManager.UISTATE.Billing);
@@ -967,7 +966,7 @@ public class GameRun : MonoBehaviour
                 }
 				else if (wingmanTime + 12 <= Time.time)//弹出充值界面
                 {
-                      flag3 = true;
+                      isBillingOpened = true;
 				      UIManager.BillingState = 2;
 				      UIManager.UIManagerScript.UpdateMenu(UIManager.UISTATE.GamePause);
 				      UIManager.UIManagerScript.UpdateMenu(UIManager.UISTATE.Billing);
@@ -980,7 +979,7 @@ public class GameRun : MonoBehaviour
             case "A_1":
 				if (UIManager.isGuideFinished == 0 && UIManager.curLevelID == 0)
 				{
-                      if (flag1 && GameObject.Find("Guide(Clone)") != null)
+                      if (isGetPropGuide && GameObject.Find("Guide(Clone)") != null)
                         {
                             CloseFinger();
                         }
@@ -992,7 +991,7 @@ public class GameRun : MonoBehaviour
             case "M_1":
                 if (UIManager.isGuideFinished == 0 && UIManager.curLevelID == 0)
                 {
-                    if (flag1 && GameObject.Find("Guide(Clone)") != null)
+                    if (isGetPropGuide && GameObject.Find("Guide(Clone)") != null)
                     {
                         CloseFinger();
                     }
@@ -1003,7 +1002,7 @@ public class GameRun : MonoBehaviour
             case "L_1":
                 if (UIManager.isGuideFinished == 0 && UIManager.curLevelID == 0)
                 {
-                    if (flag1 && GameObject.Find("Guide(Clone)") != null)
+                    if (isGetPropGuide && GameObject.Find("Guide(Clone)") != null)
                     {
                         CloseFinger();
                     }
