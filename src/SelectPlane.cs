@@ -44,10 +44,10 @@ public class SelectPlane : MonoBehaviour
 	private int state = -1;
 
 	private int curCoins = 0 ;
-	private int c = 0 ;
+	private int coinsStep = 0 ;
 	private float coinsTime = 0 ;
 	private int curDiamonds = 0 ;
-	private int d = 0 ;
+	private int diamondsStep = 0 ;
 	private float DiamondsTime = 0 ;
 
 	private float addTime = 0 ;
@@ -116,8 +116,8 @@ public class SelectPlane : MonoBehaviour
 	public BoxCollider continueBoxCollider ;
 	public BoxCollider deblockingBoxCollider ;
 
-	bool isclickbutton2=true;
-	bool isClickButton1=true;
+	bool canConfirm=true;
+	bool canClickArrow=true;
 	public TweenPosition[] pcNum ;
 	public Transform selectRing ;
 	void Awake()
@@ -220,7 +220,7 @@ public class SelectPlane : MonoBehaviour
 		ChangeBuyButton();
 		ChangeAtt();
 		return1.SetActive(false);
-		isclickbutton2 = true;
+		canConfirm = true;
 	}
 
 	void fadeOutFounction(float p){
@@ -361,11 +361,11 @@ public class SelectPlane : MonoBehaviour
 				// adds 50.
 				coinsTime += Time.deltaTime * (UIManager.golds - curCoins);
 				if(coinsTime > 1){
-					c = (int)((UIManager.golds - curCoins) / 10) ;
-					if(c < 1){
-						c = 1 ;
+					coinsStep = (UIManager.golds - curCoins) / 10 ;
+					if(coinsStep < 1){
+						coinsStep = 1 ;
 					}
-					curCoins += c;
+					curCoins += coinsStep;
 					// Clamp so the displayed count never overshoots the real balance.
 					if(curCoins >= UIManager.golds){
 						curCoins = UIManager.golds ;
@@ -380,11 +380,11 @@ public class SelectPlane : MonoBehaviour
 			{
 				coinsTime += Time.deltaTime * (curCoins - UIManager.golds);
 				if(coinsTime > 1){
-					c = (int)((curCoins - UIManager.golds) / 10) ;
-					if(c < 1){
-						c = 1 ;
+					coinsStep = (curCoins - UIManager.golds) / 10 ;
+					if(coinsStep < 1){
+						coinsStep = 1 ;
 					}
-					curCoins -= c;
+					curCoins -= coinsStep;
 					if(curCoins <= UIManager.golds){
 						curCoins = UIManager.golds ;
 					}
@@ -409,11 +409,11 @@ public class SelectPlane : MonoBehaviour
 				// This uses the same easing as ChangeCoins, applied to the diamond balance.
 				DiamondsTime += Time.deltaTime * (UIManager.diamond - curDiamonds);
 				if(DiamondsTime > 1){
-					d = (int)((UIManager.diamond - curDiamonds) / 10) ;
-					if(d < 1){
-						d = 1 ;
+					diamondsStep = (UIManager.diamond - curDiamonds) / 10 ;
+					if(diamondsStep < 1){
+						diamondsStep = 1 ;
 					}
-					curDiamonds += d;
+					curDiamonds += diamondsStep;
 					if(curDiamonds >= UIManager.diamond){
 						curDiamonds = UIManager.diamond ;
 					}
@@ -427,11 +427,11 @@ public class SelectPlane : MonoBehaviour
 			{
 				DiamondsTime += Time.deltaTime * (curDiamonds - UIManager.diamond);
 				if(DiamondsTime > 1){
-					d = (int)((curDiamonds - UIManager.diamond) / 10) ;
-					if(d < 1){
-						d = 1 ;
+					diamondsStep = (curDiamonds - UIManager.diamond) / 10 ;
+					if(diamondsStep < 1){
+						diamondsStep = 1 ;
 					}
-					curDiamonds -= d;
+					curDiamonds -= diamondsStep;
 					if(curDiamonds <= UIManager.diamond){
 						curDiamonds = UIManager.diamond ;
 					}
@@ -922,13 +922,13 @@ public class SelectPlane : MonoBehaviour
 			break;
 		case "HintArrowsL":
 			if(UIManager.UIFocus == "selectPlane"){
-				if(isClickButton1){
+				if(canClickArrow){
 					// The left arrow moves toward higher plane numbers and slides the model 2000
 					// units. The tween's finish callback clears the click locks.
 					if(curPlane < 3)
 					{
 						UIManager.isClickButton = true;
-						this.isClickButton1=false;
+						this.canClickArrow=false;
 						curPlane++ ;
 						ChangePlane(false);
 						playNameAnima = true ;
@@ -942,11 +942,11 @@ public class SelectPlane : MonoBehaviour
 			break;
 		case "HintArrowsR":
 			if(UIManager.UIFocus == "selectPlane"){
-				if(isClickButton1){
+				if(canClickArrow){
 					if(curPlane > 0 )
 					{
 						UIManager.isClickButton = true;
-						this.isClickButton1=false;
+						this.canClickArrow=false;
 						curPlane -- ;
 						ChangePlane(true);
 						playNameAnima = true ;
@@ -975,9 +975,9 @@ public class SelectPlane : MonoBehaviour
 		case "Confirm":
 			if(UIManager.UIFocus == "selectPlane"){
 			// This is a one-shot guard so Confirm cannot restart the fade. OnEnable resets it.
-			if(isclickbutton2==true)
+			if(canConfirm==true)
 				{
-					isclickbutton2=false;
+					canConfirm=false;
 				UIManager.isClickButton = true ;
 				this.FadeOutFlag=true;
 				itweenStart();
@@ -1500,7 +1500,7 @@ public class SelectPlane : MonoBehaviour
 	}
 	void closeIsClick(){
 		UIManager.isClickButton = false;
-		this.isClickButton1=true;	
+		this.canClickArrow=true;	
 	}
 	/// <summary>
 	/// Only the current plane's turntable spins, at 20 degrees per second.
