@@ -18,7 +18,7 @@ public class Gift : MonoBehaviour {
 	string sl;
 	
 	private int coins;
-	private int coins1;
+	private int nextCoins;
 	
 	void Start () {
 		Init ();
@@ -90,11 +90,11 @@ public class Gift : MonoBehaviour {
 			UIManager.getGiftIndex ++;
 			if(UIManager.getGiftIndex == 3)
 			{
-				coins1 = UIManager.getGiftCoins[0] + UIManager.getGiftCoins[1] + UIManager.getGiftCoins[2];
+				nextCoins = UIManager.getGiftCoins[0] + UIManager.getGiftCoins[1] + UIManager.getGiftCoins[2];
 			}
 			else
 			{
-				coins1 = UIManager.getGiftCoins[UIManager.getGiftIndex];
+				nextCoins = UIManager.getGiftCoins[UIManager.getGiftIndex];
 			}
 		}
 		else
@@ -114,7 +114,7 @@ public class Gift : MonoBehaviour {
 			UIManager.getGiftCoins[1] = UIManager.getGiftCoins[2];
 			UIManager.getGiftCoins[2] = coins;
 			
-			coins1 = UIManager.getGiftCoins[0] + UIManager.getGiftCoins[1] + UIManager.getGiftCoins[2];
+			nextCoins = UIManager.getGiftCoins[0] + UIManager.getGiftCoins[1] + UIManager.getGiftCoins[2];
 		}
 		Init();
 	}

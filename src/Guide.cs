@@ -118,9 +118,9 @@ public class Guide: MonoBehaviour {
                 // Gives one bomb so the player can try the skill right away.
                 UIManager.skillNum[0]++;
                 // Depends on this exact object path in the GameRun UI.
-                Vector3 vec11 = GameObject.Find("GameRun(Clone)/_left/_bomb").transform.localPosition;
-                fingerBomb.from = vec11;
-                fingerBomb.to = vec11 + new Vector3(10, 10, 0);
+                Vector3 bombPosition = GameObject.Find("GameRun(Clone)/_left/_bomb").transform.localPosition;
+                fingerBomb.from = bombPosition;
+                fingerBomb.to = bombPosition + new Vector3(10, 10, 0);
                 fingerBomb.gameObject.SetActive(true);
                 UIManager.isGuidePlaneMove = false;
                 ShowText(6);
@@ -133,10 +133,10 @@ public class Guide: MonoBehaviour {
         fingerBomb.to = new Vector3(vec.x - 130, vec.y - 16, fingerBomb.transform.localPosition.z);
         fingerBomb.gameObject.SetActive(true);
     }
-    void fingerUpComplete(Vector3 vec1)
+    void fingerUpComplete(Vector3 vec)
     {
-        fingerUp.GetComponent<TweenPosition>().from = new Vector3(vec1.x - 148, vec1.y + 100, fingerUp.transform.localPosition.z);
-        fingerUp.GetComponent<TweenPosition>().to = new Vector3(vec1.x - 130, vec1.y + 86, fingerUp.transform.localPosition.z);
+        fingerUp.GetComponent<TweenPosition>().from = new Vector3(vec.x - 148, vec.y + 100, fingerUp.transform.localPosition.z);
+        fingerUp.GetComponent<TweenPosition>().to = new Vector3(vec.x - 130, vec.y + 86, fingerUp.transform.localPosition.z);
         fingerUp.gameObject.SetActive(true);
         Debug.Log("ELSANO : upcomplete  " + fingerUp.activeSelf);
         Debug.Log("ELSANO : upcomplete  " + fingerUp.name + " >" + fingerUp.transform.parent);

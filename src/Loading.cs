@@ -6,7 +6,7 @@ using System.Collections;
 /// </summary>
 public class Loading : MonoBehaviour {
 	public Transform load;
-	private bool loodSuccend;
+	private bool loadSucceeded;
 	public GameObject startObj;
 	public UISprite sprite_start;
 	public UITexture texture_load;
@@ -46,18 +46,18 @@ public class Loading : MonoBehaviour {
 		
 		if(curButton == "init"){
 		}
-		else if(curButton == "Start" && UIManager.UIFocus == "" && loodSuccend){
+		else if(curButton == "Start" && UIManager.UIFocus == "" && loadSucceeded){
 			//多于十关进入关卡界面表演
-			loodSuccend = false;
+			loadSucceeded = false;
 			// Past the ninth level this goes back to the main menu with the menu camera set to a
 			// fixed pose instead of starting a level.
 			if(UIManager.curLevelID + 1 > 9)
 			{
 				Destroy(gameObject);
 				UIManager.uiAnimaObj.SetActiveRecursively(true);
-				Transform aa = GameObject.FindGameObjectWithTag("uiAnimaCameraTag").transform;
-				aa.position = new Vector3(-342.4666f,-303.0403f,-1037.841f);
-				aa.rotation = Quaternion.Euler(334.1082f,9.640488f,4.180994f);
+				Transform uiAnimaCamera = GameObject.FindGameObjectWithTag("uiAnimaCameraTag").transform;
+				uiAnimaCamera.position = new Vector3(-342.4666f,-303.0403f,-1037.841f);
+				uiAnimaCamera.rotation = Quaternion.Euler(334.1082f,9.640488f,4.180994f);
 				UIManager.UIManagerScript.UpdateMenu(UIManager.UISTATE.MainMenu);
 			
 			}else{
@@ -80,16 +80,16 @@ public class Loading : MonoBehaviour {
 	/// </summary>
 	void ButtonMessage(string name){
 		curButton = name;
-		if(name == "Start" && loodSuccend){
+		if(name == "Start" && loadSucceeded){
 		CancelInvoke("ChangeText");
-			loodSuccend = false;
+			loadSucceeded = false;
 			if(UIManager.curLevelID + 1 > 9)
 			{
 				Destroy(gameObject);
 				UIManager.uiAnimaObj.SetActiveRecursively(true);
-				Transform aa = GameObject.FindGameObjectWithTag("uiAnimaCameraTag").transform;
-				aa.position = new Vector3(-342.4666f,-303.0403f,-1037.841f);
-				aa.rotation = Quaternion.Euler(334.1082f,9.640488f,4.180994f);
+				Transform uiAnimaCamera = GameObject.FindGameObjectWithTag("uiAnimaCameraTag").transform;
+				uiAnimaCamera.position = new Vector3(-342.4666f,-303.0403f,-1037.841f);
+				uiAnimaCamera.rotation = Quaternion.Euler(334.1082f,9.640488f,4.180994f);
 				UIManager.UIManagerScript.UpdateMenu(UIManager.UISTATE.MainMenu);
 			}else{
 				UIManager.UIManagerScript.Init();
@@ -112,7 +112,7 @@ public class Loading : MonoBehaviour {
 		// "GameScene03".
 		async = Application.LoadLevelAsync("GameScene0" + (UIManager.curLevelID + 1));
 		yield return async;
-		loodSuccend = true;
+		loadSucceeded = true;
 		ButtonMessage("Start");
 		UIManager.isClickButton = false;
 	}
@@ -120,7 +120,7 @@ public class Loading : MonoBehaviour {
 	IEnumerator Return(){
 		async = Application.LoadLevelAsync("Null");
 		yield return async;
-		loodSuccend = true;
+		loadSucceeded = true;
 		Time.timeScale = 0;
 		NGUITools.SetActive(startObj,true);
 	}

@@ -7,7 +7,7 @@ public class MainMenu : MonoBehaviour {
 	public UITweener[] anima;
 	public UISprite musicSprite;
 	private string curButton;
-	private bool chackAnima ;
+	private bool checkAnima ;
 	
 	private Animation uiAnima;
 	

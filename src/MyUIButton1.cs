@@ -23,7 +23,7 @@ public class MyUIButton1 : MonoBehaviour {
 		{
 			// Every object except "bg" also sends its own name on press.
 			if(gameObject.name !="bg")
-				Send1();
+				SendObjectName();
 			
 			if (audioClip && UIManager.playMusic){
 				NGUITools.PlaySound( audioClip,1f, 1f);
@@ -70,7 +70,7 @@ public class MyUIButton1 : MonoBehaviour {
 		if (enabled)
 			sendTarget.SendMessage(functionName,name, SendMessageOptions.DontRequireReceiver);
 	}
-	void Send1 ()
+	void SendObjectName ()
 	{
 		UIManager.stopMove = false;
 		if (enabled)

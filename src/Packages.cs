@@ -21,7 +21,7 @@ public class Packages : MonoBehaviour {
 	void ChangeNum(){
 
 		// Each frame is a quarter of the width, for example frame 2 starts at u 0.5.
-		uitexture.uvRect = new Rect(1 /fenNum*i, 0, 1/(4f), 1f);
+		uitexture.uvRect = new Rect(1 /fenNum*i, 0, 1/fenNum, 1f);
 		i++;
 		if( i == fenNum)
 		{
