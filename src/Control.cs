@@ -5,7 +5,7 @@ public class Control : MonoBehaviour
 		float ShakeDistance;
 		Transform thisTransform;
 		public  float moveSpeed = 3;
-		private float timeTemp = 15;
+		private float driftSpeed = 15;
     	void Start ()
     	{
 			thisTransform = transform;
@@ -23,15 +23,15 @@ public class Control : MonoBehaviour
 							Vector3 pcScreen = Camera.mainCamera.WorldToScreenPoint(PCManager.PCManagerScript.pcObj.position);
 							// Drift speed grows with the player's horizontal distance from screen
 							// centre, reaching 15 * 0.5 / 2 * 3 = 11.25 at the screen edge.
-							timeTemp = 15*Mathf.Abs(pcScreen.x - Screen.width/2f)/Screen.width/2*3;
+							driftSpeed = 15*Mathf.Abs(pcScreen.x - Screen.width/2f)/Screen.width/2*3;
 							// ShakeDistance limits the sideways drift to 10 units either way.
 							if(pcScreen.x < Screen.width*0.5f && ShakeDistance > -10){
-								ShakeDistance -= Time.deltaTime * timeTemp;
-								thisTransform.Translate(-thisTransform.right.normalized* timeTemp * Time.deltaTime/2);
+								ShakeDistance -= Time.deltaTime * driftSpeed;
+								thisTransform.Translate(-thisTransform.right.normalized* driftSpeed * Time.deltaTime/2);
 							
 							}else if(pcScreen.x > Screen.width*0.5f && ShakeDistance < 10){
-								ShakeDistance += Time.deltaTime * timeTemp;
-								thisTransform.Translate(thisTransform.right.normalized* timeTemp * Time.deltaTime/2);
+								ShakeDistance += Time.deltaTime * driftSpeed;
+								thisTransform.Translate(thisTransform.right.normalized* driftSpeed * Time.deltaTime/2);
 							}
 				
 						}

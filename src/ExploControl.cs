@@ -42,10 +42,10 @@ public class ExploControl : MonoBehaviour{
         Destroy (gameObject, maxEnergy+0.5f);
     }
 
-    	System.Collections.IEnumerator InstantiateDelayed (ExplosionPart go)
+    	System.Collections.IEnumerator InstantiateDelayed (ExplosionPart part)
     	{
-        	yield return new WaitForSeconds (go.delay);
-        	Instantiate (go.gameObject, transform.position + Vector3.up * go.yOffset, Quaternion.identity);
+        	yield return new WaitForSeconds (part.delay);
+        	Instantiate (part.gameObject, transform.position + Vector3.up * part.yOffset, Quaternion.identity);
     	}
 	
 	

@@ -8,17 +8,17 @@ public class GeomorphicCycle : MonoBehaviour {
 	public float currentLength;
 	private int cycle1Index;
 	private int cycle2Index;
-	private Transform gameObj;
+	private Transform segment;
 	
 	void TriggerEnter(){
 
 		// Segments in cycle1 are laid out once in order, each placed at the running total length.
 		if(cycle1Index < cycle1.Length){
 			currentLength += cycle1[cycle1Index].length;
-			gameObj = Instantiate(cycle1[cycle1Index].obj) as Transform;
-			gameObj.parent = transform;
-			gameObj.localPosition = new Vector3(0,0,currentLength);
-			gameObj.localScale = Vector3.one;
+			segment = Instantiate(cycle1[cycle1Index].obj) as Transform;
+			segment.parent = transform;
+			segment.localPosition = new Vector3(0,0,currentLength);
+			segment.localScale = Vector3.one;
 
 			cycle1Index ++;
 		}else{
@@ -30,10 +30,10 @@ public class GeomorphicCycle : MonoBehaviour {
 				cycle2Index = Random.Range(0,cycle2.Length); 
 				// Random repeating segments overlap the previous one by one unit.
 				currentLength += cycle2[cycle2Index].length-1;
-				gameObj = Instantiate(cycle2[cycle2Index].obj) as Transform;
-				gameObj.parent = transform;
-				gameObj.localPosition = new Vector3(0,0,currentLength);
-				gameObj.localScale = Vector3.one;
+				segment = Instantiate(cycle2[cycle2Index].obj) as Transform;
+				segment.parent = transform;
+				segment.localPosition = new Vector3(0,0,currentLength);
+				segment.localScale = Vector3.one;
 			}
 		}
 	}

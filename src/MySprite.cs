@@ -4,7 +4,7 @@ using UnityEngine;
 public class MySprite : MonoBehaviour {
 	public UIAtlas atlas;
 	public string spriteName;
-	Mesh tempMesh;
+	Mesh spriteMesh;
 	
 	void Start () {
 		
@@ -26,17 +26,17 @@ public class MySprite : MonoBehaviour {
 	/// </summary>
 	void ChangeSprite(){
 		
-		UIAtlas.Sprite temp = null;
+		UIAtlas.Sprite sprite = null;
 			if(atlas != null){
-				temp = atlas.GetSprite(spriteName);
+				sprite = atlas.GetSprite(spriteName);
 			}
-			if(temp != null){
+			if(sprite != null){
 				
 				// One mesh is made and then rebuilt in place, so edit mode's Update adds none.
-				if(tempMesh == null){
-					tempMesh = new Mesh();
+				if(spriteMesh == null){
+					spriteMesh = new Mesh();
 				}
-				GetComponent<MeshFilter>().mesh = tempMesh as Mesh;
+				GetComponent<MeshFilter>().mesh = spriteMesh;
 				Vector2[] newUV = new Vector2[4];
 				Vector3[] newVertices = new Vector3[4];
 				int[] tempTriangles = {0,1,2, 1,3,2};
@@ -52,7 +52,7 @@ public class MySprite : MonoBehaviour {
 				normals[2] = new Vector3(0, 1, 0);
 				normals[3] = new Vector3(0, 1, 0);
 				
-				Rect t = temp.inner;
+				Rect t = sprite.inner;
 				Rect pixelRect = NGUIMath.ConvertToPixels(t, renderer.sharedMaterial.mainTexture.width, renderer.sharedMaterial.mainTexture.height, true);
 				
 				
@@ -63,10 +63,10 @@ public class MySprite : MonoBehaviour {
 				newUV[0] = new Vector2(t.x, t.height + t.y);
 				newUV[1] = new Vector2(t.width+t.x, t.height+ t.y);
 				
-				tempMesh.vertices = newVertices;
-				tempMesh.uv = newUV;
-				tempMesh.normals = normals;
-				tempMesh.triangles = tempTriangles;
+				spriteMesh.vertices = newVertices;
+				spriteMesh.uv = newUV;
+				spriteMesh.normals = normals;
+				spriteMesh.triangles = tempTriangles;
 				
 				// X is scaled by the sprite's aspect ratio, so a 64 by 32 sprite gives 1.8 by 0.9.
 				transform.localScale = new Vector3(pixelRect.width/pixelRect.height * 0.9f, 1, 0.9f);

@@ -73,17 +73,17 @@ public class ObjectBuffer: MonoBehaviour {
 	}
 	
 	
-	public static GameObject InstantiateObject(GameObject objectIndex,Vector3 pos, Quaternion mRotation){
+	public static GameObject InstantiateObject(GameObject prefab,Vector3 pos, Quaternion mRotation){
 		GameObject obj = null;
 		
 		// Prefabs without a pool return null, and callers must handle that.
-		if(hash.ContainsKey(objectIndex)){			
-			obj = objectBuffer.buffer[(int) hash[objectIndex]].GetGameObject();
+		if(hash.ContainsKey(prefab)){			
+			obj = objectBuffer.buffer[(int) hash[prefab]].GetGameObject();
 			obj.transform.position = pos;
 			obj.transform.rotation = mRotation;
 			obj.SetActiveRecursively(true);
 		}else{
-			print(objectIndex+" is null");
+			print(prefab+" is null");
 		}
 		
 		return obj;

@@ -23,7 +23,7 @@ public class PCBullet01 :MonoBehaviour
 		// fireAtt adds 10 percent per point: with damage 10 and fireAtt 5, 10 + 5 = 15; then
 		// gameFacilityValue + 1 is subtracted, with a minimum of 1.
 		float c = PCManager.PCManagerScript.pc[PCManager.PCManagerScript.currentPC].fireAtt * 1.0f /10.0f;
-		curDamage = (int)((float)damage + c * (float)damage);
+		curDamage = (int)(damage + c * damage);
 		curDamage = curDamage - UIManager.gameFacilityValue - 1;
 		if(curDamage <= 0)
 		{

@@ -32,7 +32,7 @@ public class PCBullet02 :MonoBehaviour
 		float c = PCManager.PCManagerScript.pc[PCManager.PCManagerScript.currentPC].fireAtt * 1.0f /10.0f;
 		// Same damage formula as PCBullet01: adds 10 percent per fireAtt point, subtracts
 		// gameFacilityValue + 1, and is never below 1.
-		curDamage = (int)((float)damage + c * (float)damage);
+		curDamage = (int)(damage + c * damage);
 		curDamage = curDamage - UIManager.gameFacilityValue - 1;
 		if(curDamage <= 0)
 		{
@@ -108,55 +108,55 @@ public class PCBullet02 :MonoBehaviour
 		// Tanks are measured from a point 100 units below the camera along the ray to the player;
 		// planes are measured from the player directly.
 		Vector3 pos = ray.GetPoint(100.0f / (Mathf.Cos(a / 180 * 3.1415926f)));
-		Transform r1 = null;
-		Transform r2 = null;
+		Transform nearestTank = null;
+		Transform nearestPlane = null;
 		if(tankCount != 0)
 		{
-			r1 = tank[0];
+			nearestTank = tank[0];
 			for(int n = 1;n < tankCount;n ++)
 			{
 				// Keeps the first of any equally near tanks.
-				if(Vector3.Distance(pos, r1.position) > Vector3.Distance(pos, tank[n].position))
+				if(Vector3.Distance(pos, nearestTank.position) > Vector3.Distance(pos, tank[n].position))
 				{
-					r1 = tank[n];
+					nearestTank = tank[n];
 				}
 			}
 		}
 		if(planesCount != 0)
 		{
-			r2 = planeShip[0];
+			nearestPlane = planeShip[0];
 			for(int n = 1;n < planesCount;n ++)
 			{
-				if(Vector3.Distance(PCManager.PCManagerScript.pcObj.position, r2.position) > Vector3.Distance(PCManager.PCManagerScript.pcObj.position, planeShip[n].position))
+				if(Vector3.Distance(PCManager.PCManagerScript.pcObj.position, nearestPlane.position) > Vector3.Distance(PCManager.PCManagerScript.pcObj.position, planeShip[n].position))
 				{
-					r2 = planeShip[n];
+					nearestPlane = planeShip[n];
 				}
 			}
 		}
-		if(r1 != null && r2 != null)
+		if(nearestTank != null && nearestPlane != null)
 		{
 			// Compares two distances taken from different reference points.
-			if(Vector3.Distance(PCManager.PCManagerScript.pcObj.position, r2.position) > Vector3.Distance(pos, r1.position))
+			if(Vector3.Distance(PCManager.PCManagerScript.pcObj.position, nearestPlane.position) > Vector3.Distance(pos, nearestTank.position))
 			{
-				target = r1;
+				target = nearestTank;
 			}
 			else
 			{
 				// A plane's target is its first child, so each plane needs at least one child.
-				target = r2.GetChild(0);
+				target = nearestPlane.GetChild(0);
 			}
 		}
 		else
 		{
-			if(r1 != null)
+			if(nearestTank != null)
 			{
-				target = r1;
+				target = nearestTank;
 			}
-			if(r2 != null)
+			if(nearestPlane != null)
 			{
 				// When only one kind of enemy exists, the missile takes that one; with neither,
 				// target stays null and it flies straight.
-				target = r2.GetChild(0);
+				target = nearestPlane.GetChild(0);
 			}
 		}
 		smork.emit = true;

@@ -125,12 +125,12 @@ public class Props : MonoBehaviour {
 		
 	}
 	
-	private float D1;
+	private float pulseScale;
 
 	void PropMove1(){
 		// Scale pulses between 0 and 2 with a period of 2 seconds.
-		D1 = Mathf.PingPong(Time.time*2, 2);
-		props[0].localScale = new Vector3(D1,1,D1);
+		pulseScale = Mathf.PingPong(Time.time*2, 2);
+		props[0].localScale = new Vector3(pulseScale,1,pulseScale);
 		
 		props[1].Rotate(Vector3.forward * Time.deltaTime*150);
 		props[2].Rotate(Vector3.right * Time.deltaTime*150);

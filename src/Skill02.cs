@@ -22,10 +22,10 @@ public class Skill02 : MonoBehaviour {
 			Debug.Log ("skill sounds");
 		}
 	}
-	float aa;
+	float elapsed;
 	void Update(){
-		aa += Time.deltaTime;
-		print (aa);
+		elapsed += Time.deltaTime;
+		print (elapsed);
 	}
 	/// <summary>
 	/// Cancelling the pending calls and clearing the flag here keeps it from being raised, or staying
@@ -34,7 +34,7 @@ public class Skill02 : MonoBehaviour {
 	void OnDisable(){
 		CancelInvoke();
 		PCManager.pcSkill = false;
-		aa = 0;
+		elapsed = 0;
 	}
 	void OnSkill(){
 		
