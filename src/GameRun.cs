@@ -365,17 +365,17 @@ public class GameRun : MonoBehaviour
 	bool isFingerUpGuide = true;
 	#endregion
 	void SetStopAlpha(){
-        if (PCManager.PCManagerScript.GetType1() == 0)
+        if (PCManager.PCManagerScript.GetFireType() == 0)
         {
             stopTexture[2].color = new Color(1, 1, 1, 0);
 			stopTexture[3].color = new Color(1, 1, 1, 1);
         }
-        else if (PCManager.PCManagerScript.GetType1() == 1)
+        else if (PCManager.PCManagerScript.GetFireType() == 1)
         {
             stopTexture[0].color = new Color(1, 1, 1, 0);
 			stopTexture[1].color = new Color(1, 1, 1, 1);
         }
-        else if (PCManager.PCManagerScript.GetType1() == 2)
+        else if (PCManager.PCManagerScript.GetFireType() == 2)
         {
             stopTexture[4].color = new Color(1, 1, 1, 0);
 			stopTexture[5].color = new Color(1, 1, 1, 1);

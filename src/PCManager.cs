@@ -104,7 +104,7 @@ public class PCManager : MonoBehaviour {
 		ChangeFire();
 	}
 
-	public int GetType1 () {
+	public int GetFireType () {
 		return pc[currentPC].fireType;
 	}
 

@@ -25,7 +25,7 @@ public class Props : MonoBehaviour {
 		}
 		
 		// Type 7 gets its launch velocity here only if the player exists at Start; otherwise
-		// Update calls aaa on the first running frame.
+		// Update calls Launch on the first running frame.
 		if(type == 7 && PCManager.PCManagerScript.pcObj)
 		{
 			isFirst = false;
@@ -40,7 +40,7 @@ public class Props : MonoBehaviour {
 	/// Launches the pickup upward and toward a point 10 units ahead of the player, with a random
 	/// sideways spread from the random spin.
 	/// </summary>
-	public void aaa(){
+	public void Launch(){
 		isFirst = false;
 		
 		transform.Rotate(transform.up,Random.Range(0,360));		
@@ -56,7 +56,7 @@ public class Props : MonoBehaviour {
 		if(UIManager.UIManagerScript.uiState!=UIManager.UISTATE.GameRun)return;
 		
 		if(type == 7 && isFirst && PCManager.PCManagerScript.pcObj){
-			aaa();
+			Launch();
 		}
 		
 		
@@ -163,14 +163,14 @@ public class Props : MonoBehaviour {
 		if(t > 4){
 			t = 0;
 			fireIndex++;
-			if(fireIndex == PCManager.PCManagerScript.GetType1()){
+			if(fireIndex == PCManager.PCManagerScript.GetFireType()){
 				fireIndex++;
 			}
 			
 			print("sadasd  : "+fireIndex);
 			
 			if(fireIndex >= 3){
-				fireIndex = PCManager.PCManagerScript.GetType1() == 0 ? 1 : 0;
+				fireIndex = PCManager.PCManagerScript.GetFireType() == 0 ? 1 : 0;
 			}
 			
 			for (int i = 0; i < fireRender.Length; i++) {
@@ -209,7 +209,7 @@ public class Props : MonoBehaviour {
 
 			// The weapon pickup cycles the player to the next of three weapon types, wrapping 2
 			// back to 0.
-			fireIndex = PCManager.PCManagerScript.GetType1()+1;
+			fireIndex = PCManager.PCManagerScript.GetFireType()+1;
 			
 			if(fireIndex >= 3){
 				fireIndex = 0;
